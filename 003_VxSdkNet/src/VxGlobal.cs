@@ -1,0 +1,21 @@
+using VxSdk;
+
+namespace VxSdkNet
+{
+    public partial class VxGlobal
+    {
+        //
+        // A.1 Log
+        //
+        public static Results.Value SetLogLevel(LogLevel.Value logLevel)
+        {
+            // Both casts go by number alone; an input outside the native range is passed on
+            // unchecked.
+            return (Results.Value)VxSetLogLevel((VxLogLevel.Value) logLevel);
+        }
+
+        public VxGlobal()
+        {
+        }
+    }
+}
