@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using Paxton.Net2.OemDvrInterfaces;
 using Dranetia.EvroNor.OemDvrMiniDriver.Properties;
 using VxSdkNet;
-using VxSdkNet.Filters;
-using VxSdkNet.Results;
 using log4net;
 
 namespace Dranetia.EvroNor.OemDvrMiniDriver
@@ -63,7 +61,7 @@ namespace Dranetia.EvroNor.OemDvrMiniDriver
         /// </summary>
         public VxSdkNet.Results.Value GetVxSystem(OemDvrConnection connectionInfo)
         {
-            var status = VxSdkNet.Results.Value.GeneralFailure;
+            var status = VxSdkNet.Results.Value.UnknownError;
             try
             {
                 // The connection is static and shared. It is reused only when the host and the
@@ -73,7 +71,7 @@ namespace Dranetia.EvroNor.OemDvrMiniDriver
                 {
                     if (string.Equals(vxSystemIp, connectionInfo.HostName, StringComparison.CurrentCultureIgnoreCase) &&
                         string.Equals(vxSystemUser, connectionInfo.UserId, StringComparison.CurrentCultureIgnoreCase))
-                        return VxSdkNet.Results.Value.Success;
+                        return VxSdkNet.Results.Value.OK;
                     vxSystem.Dispose();
                     vxSystem = null;
                 }
@@ -88,18 +86,18 @@ namespace Dranetia.EvroNor.OemDvrMiniDriver
                 {
                     // Only Success and GraceActive keep the connection and remember the host and
                     // user. Every other status, and any exception, ends in the cleanup below.
-                    case VxSdkNet.Results.Value.Success:
-                    case VxSdkNet.Results.Value.GraceActive:
+                    case VxSdkNet.Results.Value.OK:
+                    case VxSdkNet.Results.Value.SdkLicenseGracePeriodActive:
                         vxSystemIp = connectionInfo.HostName;
                         vxSystemUser = connectionInfo.UserId;
                         _logger.InfoFormat(Resources.ConnectionSuccessful, connectionInfo.HostName, port, connectionInfo.UserId);
-                        if(status == VxSdkNet.Results.Value.GraceActive)
+                        if(status == VxSdkNet.Results.Value.SdkLicenseGracePeriodActive)
                             _logger.WarnFormat(Resources.GraceActive, vxSystem?.GraceLicenseExpirationTime.ToLocalTime() ?? default(DateTime?));
                         return status;
-                    case VxSdkNet.Results.Value.GraceExpired:
+                    case VxSdkNet.Results.Value.SdkLicenseGracePeriodExpired:
                         _logger.Error(Resources.GraceExpired);
                         break;
-                    case VxSdkNet.Results.Value.LicenseExpired:
+                    case VxSdkNet.Results.Value.SdkLicenseExpired:
                         _logger.Error(Resources.LicenseExpired);
                         break;
                 }
@@ -142,10 +140,10 @@ namespace Dranetia.EvroNor.OemDvrMiniDriver
                 var status = GetVxSystem(connectionInfo);
                 switch (status)
                 {
-                    case VxSdkNet.Results.Value.Success:
-                    case VxSdkNet.Results.Value.GraceActive:
+                    case VxSdkNet.Results.Value.OK:
+                    case VxSdkNet.Results.Value.SdkLicenseGracePeriodActive:
                         return OemDvrStatus.Success;
-                    case VxSdkNet.Results.Value.Forbidden:
+                    case VxSdkNet.Results.Value.NoLicense:
                         return OemDvrStatus.ConnectionFailedNoLicense;
                     case VxSdkNet.Results.Value.Unauthorized:
                         return OemDvrStatus.ConnectionFailedUnauthorized;
@@ -270,7 +268,7 @@ namespace Dranetia.EvroNor.OemDvrMiniDriver
                     // Only RTSP interfaces are considered. A non-multicast one is preferred,
                     // otherwise the first one is used. If the camera is unknown or has no RTSP
                     // interface, the value stays null and the camera is skipped.
-                    var dataInterface = dataSource?.DataInterfaces.Where(di => di.Protocol == DataInterface.StreamProtocols.Rtsp);
+                    var dataInterface = dataSource?.DataInterfaces.Where(di => di.Protocol == DataInterface.StreamProtocols.RtspRtp);
                     DataInterface dataInterfaceHls = null;
                     if (dataInterface != null)
                         dataInterfaceHls = dataInterface.Any(di => !di.SupportsMulticast) 

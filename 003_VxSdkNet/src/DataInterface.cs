@@ -2,7 +2,7 @@ using VxSdk;
 
 namespace VxSdkNet
 {
-    public class DataInterface
+    public partial class DataInterface
     {
         /// <summary>
         /// Raw native pointer; this class neither allocates nor frees it, so whoever supplies it

@@ -39,13 +39,6 @@ namespace VxSdkNet
             Near
         }
 
-        public ResourceLimits Limits
-        {
-            get
-            {
-                return _GetLimits();
-            }
-        }
 
         public List<Pattern> Patterns
         {
@@ -67,21 +60,7 @@ namespace VxSdkNet
             }
         }
 
-        public PtzLimits PTZLimits
-        {
-            get
-            {
-                return _GetPtzLimits();
-            }
-        }
 
-        public PtzLock PTZLock
-        {
-            get
-            {
-                return _GetPtzLock();
-            }
-        }
 
         /// <summary>
         /// Cleanup runs for either value of disposing.

@@ -210,13 +210,6 @@ namespace VxSdkNet
 				return Strings.FromUnsignedFixedBuffer((sbyte*)((byte*)this._event + 1606));
 			}
 		}
-		public User SourceUser
-		{
-			get
-			{
-				return this._GetSourceUser();
-			}
-		}
 		public unsafe string SourceUserName
 		{
 			get

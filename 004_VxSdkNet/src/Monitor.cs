@@ -104,12 +104,9 @@ namespace VxSdkNet
 				// Unchecked cast, so a native value with no matching name still passes through.
 				return (Monitor.Layouts)(*(int*)((byte*)this._monitor + 272));
 			}
-		}
-		public ResourceLimits Limits
-		{
-			get
+			set
 			{
-				return this._GetLimits();
+				this._monitor->SetLayout((int)value);
 			}
 		}
 		public unsafe int MaximizedCell

@@ -82,6 +82,10 @@ namespace VxSdkNet
 				// 6.
 				return Strings.FromUnsignedFixedBuffer((sbyte*)((byte*)this._monitorCell + 7));
 			}
+			set
+			{
+				this._monitorCell->SetDataSource(value);
+			}
 		}
 		public unsafe int Index
 		{
@@ -113,13 +117,6 @@ namespace VxSdkNet
 			get
 			{
 				return *(byte*)((byte*)this._monitorCell + 6) != 0;
-			}
-		}
-		public ResourceLimits Limits
-		{
-			get
-			{
-				return this._GetLimits();
 			}
 		}
 		public unsafe int LocationX
@@ -166,6 +163,10 @@ namespace VxSdkNet
 				// Time and TimeAnchor are 64 bytes apart (1031 and 1095), the size of one time
 				// buffer.
 				return Structs.FromVxSdkTime((sbyte*)((byte*)this._monitorCell + 1031));
+			}
+			set
+			{
+				this._monitorCell->SetTime(value);
 			}
 		}
 		public unsafe DateTime TimeAnchor

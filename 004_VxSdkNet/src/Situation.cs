@@ -68,6 +68,10 @@ namespace VxSdkNet
 				// The integer fields sit at 464, 468, 472 and 480, after the last string buffer.
 				return *(int*)((byte*)this._situation + 464);
 			}
+			set
+			{
+				this._situation->Modify(s => s.AutoAcknowledge = value);
+			}
 		}
 		public unsafe bool IsAckNeeded
 		{
@@ -76,12 +80,9 @@ namespace VxSdkNet
 			{
 				return *(byte*)((byte*)this._situation + 4) != 0;
 			}
-		}
-		public ResourceLimits Limits
-		{
-			get
+			set
 			{
-				return this._GetLimits();
+				this._situation->Modify(s => s.IsAckNeeded = value);
 			}
 		}
 		public List<DataSource> LinkedDataSources
@@ -106,12 +107,9 @@ namespace VxSdkNet
 			{
 				return Strings.FromUnsignedFixedBuffer((sbyte*)((byte*)this._situation + 10));
 			}
-		}
-		public List<Notification> Notifications
-		{
-			get
+			set
 			{
-				return GetNotifications(null);
+				this._situation->Modify(s => s.Name = value);
 			}
 		}
 		public unsafe string ServicePropertyId
@@ -137,6 +135,10 @@ namespace VxSdkNet
 				// Severity here is a 4-byte int, while Event.Severity is a 2-byte ushort.
 				return *(int*)((byte*)this._situation + 480);
 			}
+			set
+			{
+				this._situation->Modify(s => s.Severity = value);
+			}
 		}
 		public unsafe bool ShouldAudiblyNotify
 		{
@@ -146,6 +148,10 @@ namespace VxSdkNet
 				// One byte each; any nonzero value counts as true.
 				return *(byte*)((byte*)this._situation + 5) != 0;
 			}
+			set
+			{
+				this._situation->Modify(s => s.ShouldAudiblyNotify = value);
+			}
 		}
 		public unsafe bool ShouldExpandBanner
 		{
@@ -153,6 +159,10 @@ namespace VxSdkNet
 			get
 			{
 				return *(byte*)((byte*)this._situation + 6) != 0;
+			}
+			set
+			{
+				this._situation->Modify(s => s.ShouldExpandBanner = value);
 			}
 		}
 		public unsafe bool ShouldLog
@@ -162,6 +172,10 @@ namespace VxSdkNet
 			{
 				return *(byte*)((byte*)this._situation + 7) != 0;
 			}
+			set
+			{
+				this._situation->Modify(s => s.ShouldLog = value);
+			}
 		}
 		public unsafe bool ShouldNotify
 		{
@@ -169,6 +183,10 @@ namespace VxSdkNet
 			get
 			{
 				return *(byte*)((byte*)this._situation + 8) != 0;
+			}
+			set
+			{
+				this._situation->Modify(s => s.ShouldNotify = value);
 			}
 		}
 		public unsafe bool ShouldPopupBanner
@@ -178,12 +196,20 @@ namespace VxSdkNet
 			{
 				return *(byte*)((byte*)this._situation + 9) != 0;
 			}
+			set
+			{
+				this._situation->Modify(s => s.ShouldPopupBanner = value);
+			}
 		}
 		public List<int> SnoozeIntervals
 		{
 			get
 			{
 				return this._GetSnoozeIntervals();
+			}
+			set
+			{
+				this._SetSnoozeIntervals(value);
 			}
 		}
 		public unsafe string SourceDeviceId

@@ -513,7 +513,7 @@ namespace VxEvents
                         match = false;
                     }
                 }
-                else if ((systemEvent.AckState != VxSdkNet.Event.AckStates.None) && (systemEvent.AckState != VxSdkNet.Event.AckStates.Pending))
+                else if ((systemEvent.AckState != VxSdkNet.Event.AckStates.NoAckNeeded) && (systemEvent.AckState != VxSdkNet.Event.AckStates.AckNeeded))
                 {
                     match = false;
                 }
@@ -816,7 +816,7 @@ namespace VxEvents
         // call with _vxSystem locked
         private VxSdkNet.Results.Value AddExternalDevice(string deviceName, string localIp)
         {
-            VxSdkNet.Results.Value result = VxSdkNet.Results.Value.ErrorSystemDisabled;
+            VxSdkNet.Results.Value result = VxSdkNet.Results.Value.UnknownError;
             VxSdkNet.NewDevice newDevice = new VxSdkNet.NewDevice();
             newDevice.Name = deviceName;
             newDevice.Model = "VX-SKU-EMS";
@@ -2166,7 +2166,7 @@ namespace VxEvents
         private bool SendGotoPreset(int camera, string presetStr)
         {
             bool success = false;
-            VxSdkNet.Results.Value result = VxSdkNet.Results.Value.Error;
+            VxSdkNet.Results.Value result = VxSdkNet.Results.Value.UnknownError;
             try
             {
                 Trace.WriteLineIf(_debugLevel > 0, "GotoPreset " + presetStr + " Camera " + camera.ToString());
@@ -2278,7 +2278,7 @@ namespace VxEvents
                 Trace.WriteLineIf(_debugLevel > 0, DateTime.Now.ToString() + " Logged into EvroNor at " + ipAddress);
                 result = true;
             }
-            else if (loginVal == VxSdkNet.Results.Value.ErrorSystemInGraceLicenseExpired)
+            else if (loginVal == VxSdkNet.Results.Value.SdkLicenseGracePeriodActive)
             {
                 Trace.WriteLineIf(_debugLevel > 0, DateTime.Now.ToString() + " Logged into EvroNor at " + ipAddress + " Warning: License Grace period active");
                 if (vxSystem != null)
@@ -2294,13 +2294,13 @@ namespace VxEvents
                 Trace.WriteLineIf(_debugLevel > 2, "   result " + loginVal.ToString());
                 switch (loginVal)
                 {
-                    case VxSdkNet.Results.Value.ErrorInvalidLicense:
-                    case VxSdkNet.Results.Value.ErrorNoLicenseSet:
-                    case VxSdkNet.Results.Value.ErrorDeviceIntegrationServiceUnAvailable:
-                    case VxSdkNet.Results.Value.ErrorSystemInLicenseExpired:
-                    case VxSdkNet.Results.Value.ErrorSystemInGraceTimeLimitExpired:
-                    case VxSdkNet.Results.Value.ErrorSystemLicenseGraceLimitPassed:
-                    case VxSdkNet.Results.Value.ErrorLicenseLoadingFailed:
+                    case VxSdkNet.Results.Value.InvalidLicense:
+                    case VxSdkNet.Results.Value.SdkLicenseKeyEmpty:
+                    case VxSdkNet.Results.Value.LicenseRequired:
+                    case VxSdkNet.Results.Value.SdkLicenseExpired:
+                    case VxSdkNet.Results.Value.SdkLicenseGracePeriodExpired:
+                    case VxSdkNet.Results.Value.NoLicense:
+                    case VxSdkNet.Results.Value.SdkLicenseKeyInvalid:
                         Trace.WriteLine(DateTime.Now.ToString() + " License is required or expired.  Code: " + loginVal.ToString() + " Please verify the system contains a valid license for the integration");
                         break;
                 }
@@ -2372,86 +2372,86 @@ namespace VxEvents
             switch(layoutStr.ToLower())
             {
                 case "1x1":
-                    return VxSdkNet.Monitor.Layouts.Normal1x1;
+                    return VxSdkNet.Monitor.Layouts.CellLayout1x1;
                 case "1x2":
-                    return VxSdkNet.Monitor.Layouts.Normal1x2;
+                    return VxSdkNet.Monitor.Layouts.CellLayout1x2;
                 case "2x1":
-                    return VxSdkNet.Monitor.Layouts.Normal2x1;
+                    return VxSdkNet.Monitor.Layouts.CellLayout2x1;
                 case "2x2":
-                    return VxSdkNet.Monitor.Layouts.Normal2x2;
+                    return VxSdkNet.Monitor.Layouts.CellLayout2x2;
                 case "2x3":
-                    return VxSdkNet.Monitor.Layouts.Normal2x3;
+                    return VxSdkNet.Monitor.Layouts.CellLayout2x3;
                 case "3x2":
-                    return VxSdkNet.Monitor.Layouts.Normal3x2;
+                    return VxSdkNet.Monitor.Layouts.CellLayout3x2;
                 case "3x3":
-                    return VxSdkNet.Monitor.Layouts.Normal3x3;
+                    return VxSdkNet.Monitor.Layouts.CellLayout3x3;
                 case "4x3":
-                    return VxSdkNet.Monitor.Layouts.Normal4x3;
+                    return VxSdkNet.Monitor.Layouts.CellLayout4x3;
                 case "4x4":
-                    return VxSdkNet.Monitor.Layouts.Normal4x4;
+                    return VxSdkNet.Monitor.Layouts.CellLayout4x4;
                 case "5x5":
-                    return VxSdkNet.Monitor.Layouts.Normal5x5;
+                    return VxSdkNet.Monitor.Layouts.CellLayout5x5;
                 case "1+12":
-                    return VxSdkNet.Monitor.Layouts.Unusual1Plus12;
+                    return VxSdkNet.Monitor.Layouts.CellLayout1plus12;
                 case "2+8":
-                    return VxSdkNet.Monitor.Layouts.Unusual2Plus8;
+                    return VxSdkNet.Monitor.Layouts.CellLayout2plus8;
                 case "3+4":
-                    return VxSdkNet.Monitor.Layouts.Unusual3Plus4;
+                    return VxSdkNet.Monitor.Layouts.CellLayout3plus4;
                 case "1+5":
-                    return VxSdkNet.Monitor.Layouts.Unusual1Plus5;
+                    return VxSdkNet.Monitor.Layouts.CellLayout1plus5;
                 case "1+7":
-                    return VxSdkNet.Monitor.Layouts.Unusual1Plus7;
+                    return VxSdkNet.Monitor.Layouts.CellLayout1plus7;
                 case "12+1":
-                    return VxSdkNet.Monitor.Layouts.Unusual12Plus1;
+                    return VxSdkNet.Monitor.Layouts.CellLayout12plus1;
                 case "8+2":
-                    return VxSdkNet.Monitor.Layouts.Unusual8Plus2;
+                    return VxSdkNet.Monitor.Layouts.CellLayout8plus2;
                 case "1+1+4":
-                    return VxSdkNet.Monitor.Layouts.Unusual1Plus1Plus4;
+                    return VxSdkNet.Monitor.Layouts.CellLayout1plus1plus4;
                 case "1+4 (tall)":
-                    return VxSdkNet.Monitor.Layouts.Unusual1Plus4Tall;
+                    return VxSdkNet.Monitor.Layouts.CellLayout1plus4tall;
                 case "1+4 (wide)":
-                    return VxSdkNet.Monitor.Layouts.Unusual1Plus4Wide;
+                    return VxSdkNet.Monitor.Layouts.CellLayout1plus4wide;
                 case "monitorwall":
                     return VxSdkNet.Monitor.Layouts.MonitorWall;
             }
             // An unknown or unrecognised layout string falls back to 2x2 instead of failing the
             // command.
-            return VxSdkNet.Monitor.Layouts.Normal2x2;
+            return VxSdkNet.Monitor.Layouts.CellLayout2x2;
         }
 
         private int GetCellCount(VxSdkNet.Monitor.Layouts layout)
         {
             switch (layout)
             {
-                case VxSdkNet.Monitor.Layouts.Normal1x1:
+                case VxSdkNet.Monitor.Layouts.CellLayout1x1:
                     return 1;
-                case VxSdkNet.Monitor.Layouts.Normal1x2:
-                case VxSdkNet.Monitor.Layouts.Normal2x1:
+                case VxSdkNet.Monitor.Layouts.CellLayout1x2:
+                case VxSdkNet.Monitor.Layouts.CellLayout2x1:
                     return 2;
-                case VxSdkNet.Monitor.Layouts.Normal2x2:
+                case VxSdkNet.Monitor.Layouts.CellLayout2x2:
                     return 4;
-                case VxSdkNet.Monitor.Layouts.Normal2x3:
-                case VxSdkNet.Monitor.Layouts.Normal3x2:
-                case VxSdkNet.Monitor.Layouts.Unusual1Plus5:
+                case VxSdkNet.Monitor.Layouts.CellLayout2x3:
+                case VxSdkNet.Monitor.Layouts.CellLayout3x2:
+                case VxSdkNet.Monitor.Layouts.CellLayout1plus5:
                     return 6;
-                case VxSdkNet.Monitor.Layouts.Normal3x3:
+                case VxSdkNet.Monitor.Layouts.CellLayout3x3:
                     return 9;
-                case VxSdkNet.Monitor.Layouts.Normal4x3:
-                case VxSdkNet.Monitor.Layouts.Unusual1Plus12:
+                case VxSdkNet.Monitor.Layouts.CellLayout4x3:
+                case VxSdkNet.Monitor.Layouts.CellLayout1plus12:
                     return 12;
-                case VxSdkNet.Monitor.Layouts.Normal4x4:
+                case VxSdkNet.Monitor.Layouts.CellLayout4x4:
                     return 16;
-                case VxSdkNet.Monitor.Layouts.Unusual2Plus8:
-                case VxSdkNet.Monitor.Layouts.Unusual8Plus2:
+                case VxSdkNet.Monitor.Layouts.CellLayout2plus8:
+                case VxSdkNet.Monitor.Layouts.CellLayout8plus2:
                     return 10;
-                case VxSdkNet.Monitor.Layouts.Unusual3Plus4:
+                case VxSdkNet.Monitor.Layouts.CellLayout3plus4:
                     return 7;
-                case VxSdkNet.Monitor.Layouts.Unusual1Plus7:
+                case VxSdkNet.Monitor.Layouts.CellLayout1plus7:
                     return 8;
-                case VxSdkNet.Monitor.Layouts.Unusual12Plus1:
+                case VxSdkNet.Monitor.Layouts.CellLayout12plus1:
                     return 13;
-                case VxSdkNet.Monitor.Layouts.Unusual1Plus4Tall:
-                case VxSdkNet.Monitor.Layouts.Unusual1Plus4Wide:
+                case VxSdkNet.Monitor.Layouts.CellLayout1plus4tall:
+                case VxSdkNet.Monitor.Layouts.CellLayout1plus4wide:
                     return 5;
                 // Layouts not listed, including MonitorWall, are treated as 4 cells when deciding
                 // which saved cells are restored.

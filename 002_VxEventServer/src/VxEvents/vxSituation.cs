@@ -4,9 +4,6 @@ using System.Linq;
 using System.Xml.Serialization;
 
 using VxSdkNet;
-using VxSdkNet.Situation;
-using Ext = VxSdkNet.Extension.Methods;
-using Datasource = VxSdkNet.Datasource;
 
 namespace VxEvents
 {

@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+
+namespace VxSdkNet
+{
+    // Members of Situation that no job calls and that name classes left out of the build.
+    public partial class Situation
+    {
+		public ResourceLimits Limits
+		{
+			get
+			{
+				return this._GetLimits();
+			}
+		}
+		public List<Notification> Notifications
+		{
+			get
+			{
+				return GetNotifications(null);
+			}
+		}
+    }
+}
