@@ -15,7 +15,8 @@ namespace ModbusStandIn
 
         public int ConnectTimeout = 1000, SendTimeout = 1000, ReceiveTimeout = 1000;
 
-        public bool Connected => _tcp != null && _tcp.Connected;
+        // A socket that reads as ready with nothing to read has been closed by the server.
+        public bool Connected => _tcp != null && _tcp.Connected && !(_tcp.Client.Poll(0, System.Net.Sockets.SelectMode.SelectRead) && _tcp.Client.Available == 0);
 
         /// <summary>Throws when the server cannot be reached within ConnectTimeout.</summary>
         public void Connect(string host, int port)

@@ -23,7 +23,8 @@ namespace VxSdk
         /// <summary>Each subscriber's callback and the situation types it asked for.</summary>
         [XmlIgnore] public List<KeyValuePair<IntPtr, List<string>>> Subscribers = new List<KeyValuePair<IntPtr, List<string>>>();
 
-        public static string ShippedFile => Path.Combine(Path.GetDirectoryName(typeof(SystemData).Assembly.Location), "EvroNorSystem.xml");
+        // CodeBase, not Location: a shadow-copied assembly still finds the file beside the original.
+        public static string ShippedFile => Path.Combine(Path.GetDirectoryName(new Uri(typeof(SystemData).Assembly.CodeBase).LocalPath), "EvroNorSystem.xml");
 
         public static SystemData Load(string file)
         {
