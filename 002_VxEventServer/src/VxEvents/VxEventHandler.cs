@@ -686,9 +686,10 @@ namespace VxEvents
                     List<int> outputStates = alarmDevice.DeviceDriver.GetOutputStates();
                     if (outputStates != null)
                     {
+                        int relay = 0;
                         foreach (int i in outputStates)
                         {
-                            outputData = outputData + "\n   Relay " + i.ToString() + ":   ";
+                            outputData = outputData + "\n   Relay " + (++relay).ToString() + ":   ";
                             if (i == 0)
                             {
                                 outputData = outputData + "0";
