@@ -123,7 +123,7 @@ namespace VxSdk
                 if (!subscriber.Value.Contains(newEvent.SituationType))
                     continue;
                 var vxEvent = IVxEvent.Create(Data, newEvent);
-                Marshal.GetDelegateForFunctionPointer<VxEventCallback>(subscriber.Key)(vxEvent);
+                ((delegate* unmanaged[Cdecl]<IVxEvent*, void>)subscriber.Key)(vxEvent);
             }
             return VxResult.OK;
         }

@@ -21,9 +21,6 @@ namespace VxSdk
         SdkLicenseKeyInvalid = 51
     }
 
-    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
-    public unsafe delegate void VxEventCallback(IVxEvent* vxEvent);
-
     public static unsafe class NativeMethods
     {
         /// <summary>
