@@ -329,6 +329,7 @@ namespace Dranetia.EvroNor.OemDvrMiniDriver
                             videoCell.MediaControl.Stop();
                             videoPanel.Refresh();
                             videoCell.MediaControl.Dispose();
+                            videoCell.MediaControl = null;
                             break;
                         default:
                             _logger.WarnFormat(Resources.UnsupportedRequest, videoRequest.PlaybackFunction);
@@ -387,10 +388,11 @@ namespace Dranetia.EvroNor.OemDvrMiniDriver
                             cell.MediaControl.Play(localSpeed);
                             break;
                         case OemDvrPlaybackFunction.Stop:
-                            // After Stop the disposed control stays assigned to the cell, and only
-                            // the camera id is cleared.
+                            // After Stop the disposed control leaves the cell, and the camera id is
+                            // cleared.
                             cell.MediaControl.Stop();
                             cell.MediaControl.Dispose();
+                            cell.MediaControl = null;
                             cell.CameraId = string.Empty;
                             break;
                         default:
