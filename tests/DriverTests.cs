@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection.Emit;
 using System.Windows.Forms;
 using Dranetia.EvroNor.OemDvrMiniDriver;
 using MediaController;
@@ -53,20 +52,7 @@ namespace Tests
         static List<VideoCell> Cells => ((VideoViewer)Static("videoViewer")).VideoCells;
 
         /// <summary>The stand-in player behind a cell's control; null when it has none or it was released.</summary>
-        static IController* Player(VideoCell cell) => cell.MediaControl == null ? null : (IController*)ControlOf(cell.MediaControl);
-
-        /// <summary>Reads MediaControl._control: FieldInfo.GetValue on a pointer field crashes Mono.</summary>
-        static readonly Func<MediaControl, IntPtr> ControlOf = ControlGetter();
-
-        static Func<MediaControl, IntPtr> ControlGetter()
-        {
-            var getter = new DynamicMethod("GetControl", typeof(IntPtr), new[] { typeof(MediaControl) }, typeof(MediaControl).Module, true);
-            var il = getter.GetILGenerator();
-            il.Emit(OpCodes.Ldarg_0);
-            il.Emit(OpCodes.Ldfld, TestSystem.Field(typeof(MediaControl), "_control"));
-            il.Emit(OpCodes.Ret);
-            return (Func<MediaControl, IntPtr>)getter.CreateDelegate(typeof(Func<MediaControl, IntPtr>));
-        }
+        static IController* Player(VideoCell cell) => cell.MediaControl == null ? null : (IController*)TestSystem.GetPointer(cell.MediaControl, "_control");
 
         static string Text(sbyte* s) => new string(s);
 

@@ -28,6 +28,21 @@ namespace Tests
         }
 
         /// <summary>
+        /// Reads a pointer field: the runtime's FieldInfo.GetValue cannot read a pointer.
+        /// </summary>
+        public static IntPtr GetPointer(object target, string name)
+        {
+            var field = Field(target.GetType(), name);
+            var getter = new DynamicMethod("Get" + name, typeof(IntPtr), new[] { typeof(object) }, field.Module, true);
+            var il = getter.GetILGenerator();
+            il.Emit(OpCodes.Ldarg_0);
+            il.Emit(OpCodes.Castclass, field.DeclaringType);
+            il.Emit(OpCodes.Ldfld, field);
+            il.Emit(OpCodes.Ret);
+            return (IntPtr)getter.Invoke(null, new[] { target });
+        }
+
+        /// <summary>
         /// Sets a pointer field: the runtime's FieldInfo.SetValue cannot store a pointer.
         /// </summary>
         public static void SetPointer(object target, string name, IntPtr value)

@@ -482,9 +482,8 @@ namespace VxEvents
             {
                 foreach (SituationProperty property in situation.properties)
                 {
-                    // The result is reset for every configured property, yet the outer loop does
-                    // not stop on a miss. The final value reflects only the last property, so an
-                    // earlier non-matching property is overwritten by a later match.
+                    // The result is reset for every configured property, and the first property
+                    // the event does not hold ends the test, so every property must match.
                     match = false;
                     KeyValuePair<string, string> pair = new KeyValuePair<string, string>(property.Key, property.Value);
                     foreach (KeyValuePair<string, string> p in systemEvent.Properties)
@@ -500,6 +499,8 @@ namespace VxEvents
                             }
                         }
                     }
+                    if (!match)
+                        break;
                 }
             }
             if (match)
