@@ -40,8 +40,7 @@ namespace VxSdk
         public IVxDevice* GetHostDevice()
         {
             var data = NativeMethods.Owner<MonitorData>(handle);
-            var device = data.System.Devices.Find(d => d.Id == data.HostDeviceId);
-            return device == null ? null : IVxDevice.Create(device);
+            return IVxDevice.Find(data.System, data.HostDeviceId);
         }
 
         public VxResult SetLayout(int value)
@@ -102,7 +101,8 @@ namespace VxSdk
         /// <summary>The cell plays its data source from this UTC time.</summary>
         public VxResult SetTime(DateTime value)
         {
-            return NativeMethods.Owner<CellData>(handle).DataSourceId == "" ? VxResult.InvalidParameters : Change(NativeMethods.Owner<CellData>(handle).DataSourceId, NativeMethods.Time(value));
+            var data = NativeMethods.Owner<CellData>(handle);
+            return data.DataSourceId == "" ? VxResult.InvalidParameters : Change(data.DataSourceId, NativeMethods.Time(value));
         }
 
         public VxResult GoToLive()

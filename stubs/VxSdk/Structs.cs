@@ -51,8 +51,7 @@ namespace VxSdk
         public IVxDevice* GetHostDevice()
         {
             var data = NativeMethods.Owner<DataSourceData>(handle);
-            var device = data.System.Devices.Find(d => d.Id == data.HostDeviceId);
-            return device == null ? null : IVxDevice.Create(device);
+            return IVxDevice.Find(data.System, data.HostDeviceId);
         }
 
         /// <summary>The endpoint of the first RTSP interface, or empty.</summary>
@@ -127,6 +126,13 @@ namespace VxSdk
             NativeMethods.Write(p->version, 64, data.Version);
             NativeMethods.Write(p->model, 64, data.Model);
             return p;
+        }
+
+        /// <summary>The system's device with this id, or null.</summary>
+        internal static IVxDevice* Find(SystemData system, string deviceId)
+        {
+            var device = system.Devices.Find(d => d.Id == deviceId);
+            return device == null ? null : Create(device);
         }
 
         public VxResult SetPort(int value)
@@ -276,8 +282,7 @@ namespace VxSdk
         /// <summary>Null when the system has no such device.</summary>
         public IVxDevice* GetDevice(string deviceId)
         {
-            var device = NativeMethods.Owner<Owner>(handle).System.Devices.Find(d => d.Id == deviceId);
-            return device == null ? null : IVxDevice.Create(device);
+            return IVxDevice.Find(NativeMethods.Owner<Owner>(handle).System, deviceId);
         }
 
         public IVxSituation* GetSituation()
