@@ -82,8 +82,9 @@ namespace Tests
 
             Assert.True(driver.SetOutputState(2, 1));
             Assert.True(driver.SetOutputState(1, 0));
-            Assert.Equal(new[] { false, false, true, false }, new[] {
-                MaxibusDevice.Coils[0x20], MaxibusDevice.Coils[0x21], MaxibusDevice.Coils[0x22], MaxibusDevice.Coils[0x23] });
+            Assert.False(driver.SetOutputState(4, 1));   // past the last output
+            Assert.Equal(new[] { false, false, true, false, false }, new[] {
+                MaxibusDevice.Coils[0x20], MaxibusDevice.Coils[0x21], MaxibusDevice.Coils[0x22], MaxibusDevice.Coils[0x23], MaxibusDevice.Coils[0x24] });
         }
 
         [Fact]
@@ -99,6 +100,8 @@ namespace Tests
 
             Assert.True(driver.SetOutputState(2, 1));
             Assert.True(MoxaDevice.Coils[18]);
+            Assert.False(driver.SetOutputState(3, 1));   // past the last output
+            Assert.False(MoxaDevice.Coils[19]);
             Assert.Equal(new[] { 0, 1, 1 }, driver.GetOutputStates());
         }
 

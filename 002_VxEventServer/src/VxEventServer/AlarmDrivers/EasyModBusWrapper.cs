@@ -169,7 +169,7 @@ namespace VxEventServer.AlarmDrivers
         public virtual bool Trigger(int channelIdx, bool enableRelay)
         {
             bool returnValue = false;
-            if ((_outputChannels > 0) && (channelIdx <= _outputChannels))
+            if ((_outputChannels > 0) && (channelIdx < _outputChannels))
             {
                 var modbusConnection = GetConnection();
                 if ((modbusConnection != null) && _modbusClient.Connected)

@@ -101,7 +101,7 @@ namespace VxEventServer.AlarmDrivers
         public virtual bool Trigger(int channelIdx, bool enableRelay)
         {
             bool returnValue = false;
-            if ((_outputChannels > 0) && (channelIdx <= _outputChannels))
+            if ((_outputChannels > 0) && (channelIdx < _outputChannels))
             {
                 using (A6060Connection connection = new A6060Connection(_ipAddress))
                 {
