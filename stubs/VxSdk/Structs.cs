@@ -17,7 +17,6 @@ namespace VxSdk
         [FieldOffset(9)] public byte canPixelSearch;
         [FieldOffset(16)] public fixed sbyte id[64];
         [FieldOffset(80)] public fixed sbyte name[128];
-        [FieldOffset(208)] public fixed sbyte type[64];
 
         internal static IVxDataSource* Create(DataSourceData data)
         {
@@ -27,7 +26,6 @@ namespace VxSdk
             p->canPixelSearch = (byte)(data.CanPixelSearch ? 1 : 0);
             NativeMethods.Write(p->id, 64, data.Id);
             NativeMethods.Write(p->name, 128, data.Name);
-            NativeMethods.Write(p->type, 64, data.Type);
             return p;
         }
 
@@ -81,7 +79,6 @@ namespace VxSdk
         [FieldOffset(4)] public int protocol;
         [FieldOffset(8)] public byte supportsMulticast;
         [FieldOffset(16)] public fixed sbyte id[64];
-        [FieldOffset(80)] public fixed sbyte dataEndpoint[256];
 
         /// <summary>Protocol numbers follow DataInterface.StreamProtocols.</summary>
         private static readonly string[] Protocols = { "Unknown", "MjpegPull", "RtspRtp" };
@@ -92,7 +89,6 @@ namespace VxSdk
             p->protocol = Math.Max(0, Array.IndexOf(Protocols, data.Protocol));
             p->supportsMulticast = (byte)(data.SupportsMulticast ? 1 : 0);
             NativeMethods.Write(p->id, 64, data.Id);
-            NativeMethods.Write(p->dataEndpoint, 256, data.DataEndpoint);
             return p;
         }
 
@@ -113,7 +109,6 @@ namespace VxSdk
         [FieldOffset(200)] public fixed sbyte ip[64];
         [FieldOffset(264)] public fixed sbyte type[64];
         [FieldOffset(328)] public fixed sbyte version[64];
-        [FieldOffset(392)] public fixed sbyte model[64];
 
         internal static IVxDevice* Create(DeviceData data)
         {
@@ -124,7 +119,6 @@ namespace VxSdk
             NativeMethods.Write(p->ip, 64, data.Ip);
             NativeMethods.Write(p->type, 64, data.Type);
             NativeMethods.Write(p->version, 64, data.Version);
-            NativeMethods.Write(p->model, 64, data.Model);
             return p;
         }
 
