@@ -37,6 +37,7 @@ namespace Tests
             Static("vxSystem", system);
             Static("vxSystemIp", "127.0.0.1");
             Static("vxSystemUser", "admin");
+            Static("vxSystemPassword", "admin-pass");
             return system;
         }
 
@@ -44,7 +45,7 @@ namespace Tests
         {
             (Static("videoViewer") as IDisposable)?.Dispose();
             (Static("vxSystem") as IDisposable)?.Dispose();
-            foreach (var name in new[] { "videoViewer", "vxSystem", "vxSystemIp", "vxSystemUser" })
+            foreach (var name in new[] { "videoViewer", "vxSystem", "vxSystemIp", "vxSystemUser", "vxSystemPassword" })
                 Static(name, null);
             panel.Dispose();
         }
@@ -85,11 +86,16 @@ namespace Tests
         }
 
         [Fact]
-        public void SessionIsReusedForTheSameHostAndUserOnly()
+        public void SessionIsReusedForTheSameHostUserAndPasswordOnly()
         {
             var system = BehindTheCheck();
             Assert.Equal(OemDvrStatus.Success, driver.VerifyDvrCredentials(Connection("ADMIN", "admin-pass", 443)));
             Assert.Same(system, Static("vxSystem"));
+
+            // The same user with a wrong password logs in anew and is refused.
+            Assert.Equal(OemDvrStatus.ConnectionFailedUnauthorized, driver.VerifyDvrCredentials(Connection("admin", "wrong", 443)));
+            Assert.Null(Static("vxSystem"));
+            BehindTheCheck();
 
             // Another user logs in anew, which meets the licence check and ends the session.
             Assert.Equal(OemDvrStatus.ConnectionFailedBadCredentials, driver.VerifyDvrCredentials(Connection("operator", "operator-pass", 443)));
@@ -182,7 +188,7 @@ namespace Tests
         [Fact]
         public void ControlFootageActsOnEveryCellThatPlays()
         {
-            driver.ControlFootage(Pause, 0); // nothing plays yet: no throw
+            Assert.Equal(OemDvrStatus.FootageFailureConnected, driver.ControlFootage(Pause, 0)); // nothing plays yet: no throw
 
             BehindTheCheck();
             Play(Forward, 100, Lobby, CarPark, LoadingBay);
@@ -195,7 +201,7 @@ namespace Tests
                 }
                 Assert.Null(Cells[3].MediaControl);
             }
-            driver.ControlFootage(Pause, 0);
+            Assert.Equal(OemDvrStatus.Success, driver.ControlFootage(Pause, 0));
             Expect(IController.Playback, 0);
             driver.ControlFootage(FastForward, 400);
             Expect(IController.Playback, 4);
@@ -203,6 +209,31 @@ namespace Tests
             Expect(IController.Playback, -2.5f);
             driver.ControlFootage(Stop, 0);
             Assert.All(Cells.Take(3), cell => Assert.True(Player(cell) == null && cell.CameraId == ""));
+        }
+
+        [Fact]
+        public void LaterRequestsGetAGridThatHoldsThemOnTheirPanel_AndForwardLeavesEarlierCellsAlone()
+        {
+            BehindTheCheck();
+            Play(Forward, 100, Lobby, CarPark);
+            driver.ControlFootage(Pause, 0);
+            // Fewer cameras: the grid stays, the cell this request does not fill stays paused.
+            Assert.Equal(OemDvrStatus.Success, Play(Forward, 100, LoadingBay));
+            Assert.Equal(new[] { 1f, 0f }, Cells.Take(2).Select(c => Player(c)->speed));
+
+            // More cameras than cells: a new grid, every camera plays.
+            Assert.Equal(OemDvrStatus.Success, Play(Forward, 100, Lobby, CarPark, LoadingBay, ServerRoom, Lobby));
+            Assert.Equal(9, Cells.Count);
+            Assert.Equal(5, Cells.Count(c => Player(c) != null && Player(c)->speed == 1));
+
+            // Another panel: the grid moves there.
+            using (var other = new Panel())
+            {
+                Assert.Equal(OemDvrStatus.Success, driver.PlayFootage(Admin, new OemDvrFootageRequest { DvrCameras = new[] { new OemDvrCamera(Lobby, Lobby) },
+                    PlaybackFunction = Forward, PlaybackSpeed = 100, StartTimeUtc = Start }, other));
+                Assert.Same(Static("videoViewer"), other.Controls.Cast<object>().Single());
+                Assert.Empty(panel.Controls);
+            }
         }
 
         [Fact]

@@ -24,6 +24,7 @@ namespace Dranetia.EvroNor.OemDvrMiniDriver
         private static VXSystem vxSystem;
         private static string vxSystemIp;
         private static string vxSystemUser;
+        private static string vxSystemPassword;
         private static string InstallPath => $"{Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86)}{Resources.DefaultInstallPath}";
         #endregion
 
@@ -35,7 +36,8 @@ namespace Dranetia.EvroNor.OemDvrMiniDriver
             Environment.SetEnvironmentVariable("PATH", InstallPath, EnvironmentVariableTarget.Process);
 
             // Assemblies that fail to resolve are looked for in the install folder. The handler is
-            // added again for every driver instance that is created.
+            // removed first, so it stays added once however many driver instances are created.
+            AppDomain.CurrentDomain.AssemblyResolve -= LoadDependenciesFromFolder;
             AppDomain.CurrentDomain.AssemblyResolve += LoadDependenciesFromFolder;
         }
         #endregion
@@ -65,12 +67,13 @@ namespace Dranetia.EvroNor.OemDvrMiniDriver
             try
             {
                 // The connection is static and shared. It is reused only when the host and the
-                // user both match case-insensitively. Otherwise it is disposed before a new login,
-                // and the password is not compared.
+                // user both match case-insensitively and the password matches exactly. Otherwise
+                // it is disposed before a new login.
                 if (vxSystem != null)
                 {
                     if (string.Equals(vxSystemIp, connectionInfo.HostName, StringComparison.CurrentCultureIgnoreCase) &&
-                        string.Equals(vxSystemUser, connectionInfo.UserId, StringComparison.CurrentCultureIgnoreCase))
+                        string.Equals(vxSystemUser, connectionInfo.UserId, StringComparison.CurrentCultureIgnoreCase) &&
+                        string.Equals(vxSystemPassword, connectionInfo.Password, StringComparison.Ordinal))
                         return VxSdkNet.Results.Value.OK;
                     vxSystem.Dispose();
                     vxSystem = null;
@@ -84,12 +87,14 @@ namespace Dranetia.EvroNor.OemDvrMiniDriver
 
                 switch (status)
                 {
-                    // Only Success and GraceActive keep the connection and remember the host and
-                    // user. Every other status, and any exception, ends in the cleanup below.
+                    // Only Success and GraceActive keep the connection and remember the host,
+                    // user and password. Every other status, and any exception, ends in the
+                    // cleanup below.
                     case VxSdkNet.Results.Value.OK:
                     case VxSdkNet.Results.Value.SdkLicenseGracePeriodActive:
                         vxSystemIp = connectionInfo.HostName;
                         vxSystemUser = connectionInfo.UserId;
+                        vxSystemPassword = connectionInfo.Password;
                         _logger.InfoFormat(Resources.ConnectionSuccessful, connectionInfo.HostName, port, connectionInfo.UserId);
                         if(status == VxSdkNet.Results.Value.SdkLicenseGracePeriodActive)
                             _logger.WarnFormat(Resources.GraceActive, vxSystem?.GraceLicenseExpirationTime.ToLocalTime() ?? default(DateTime?));
@@ -107,12 +112,13 @@ namespace Dranetia.EvroNor.OemDvrMiniDriver
                 _logger.Error(ex);
             }
 
-            // After any failure the connection is disposed and the remembered host and user are
-            // cleared, so the next call always logs in again.
+            // After any failure the connection is disposed and the remembered host, user and
+            // password are cleared, so the next call always logs in again.
             vxSystem?.Dispose();
             vxSystem = null;
             vxSystemIp = string.Empty;
             vxSystemUser = string.Empty;
+            vxSystemPassword = string.Empty;
             return status;
         }
         #endregion
@@ -246,16 +252,19 @@ namespace Dranetia.EvroNor.OemDvrMiniDriver
                     return OemDvrStatus.TooManyCameras;
                 }
 
-                // The viewer is static and built only once, sized from the id count of the first
-                // request. Later requests reuse that grid, and any index past its cell count gets
-                // a null cell and is skipped.
-                if (videoViewer == null)
+                // The viewer is static and sized from the id count of the request that builds it.
+                // Later requests reuse that grid while it has a cell for every id and sits on the
+                // same panel; otherwise the old grid is disposed, which stops its cells, and a new
+                // one is built on this panel.
+                if (videoViewer == null || videoViewer.VideoCells.Count < cameraIds.Count || videoViewer.Parent != videoPanel)
                 {
+                    videoViewer?.Dispose();
                     videoViewer = new VideoViewer(cameraIds.Count);
                     videoPanel.Controls.Add(videoViewer);
                 }
 
                 var dataSources = vxSystem.DataSources;
+                var requestCells = new List<VideoCell>();
                 // The index follows the position in cameraIds, not the number of cells filled. A
                 // camera with no usable interface leaves its cell unchanged, and the next camera
                 // still goes into the following cell.
@@ -296,6 +305,7 @@ namespace Dranetia.EvroNor.OemDvrMiniDriver
 
                     videoCell.MediaControl = new MediaControl(dataSource, dataInterfaceHls);
                     videoCell.MediaControl.SetVideoWindow(videoCell.Panel.Handle);
+                    requestCells.Add(videoCell);
 
                     switch (videoRequest.PlaybackFunction)
                     {
@@ -340,12 +350,12 @@ namespace Dranetia.EvroNor.OemDvrMiniDriver
 
                 #region Play Forward Immediately
                 // Forward starts every cell only after all of them are set up, so the cameras
-                // begin as close together as possible. This covers every cell that has a control,
-                // including ones left from earlier requests.
+                // begin as close together as possible. This covers only the cells that this
+                // request set up; cells left from earlier requests do not resume.
                 if (videoRequest.PlaybackFunction == OemDvrPlaybackFunction.Forward)
                 {
                     var localSpeed = Convert.ToSingle(videoRequest.PlaybackSpeed) / 100;
-                    foreach (var cell in videoViewer.VideoCells)
+                    foreach (var cell in requestCells)
                         cell?.MediaControl?.Play(localSpeed);
                 }
                 #endregion
@@ -400,6 +410,7 @@ namespace Dranetia.EvroNor.OemDvrMiniDriver
                             break;
                     }
                 }
+                return OemDvrStatus.Success;
             }
             catch (Exception ex)
             {

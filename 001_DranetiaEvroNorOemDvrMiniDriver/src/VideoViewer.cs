@@ -84,17 +84,18 @@ namespace Dranetia.EvroNor.OemDvrMiniDriver
         {
             if (disposing)
             {
-                try
+                foreach(var cell in VideoCells)
                 {
-                    foreach(var cell in VideoCells)
+                    try
                     {
                         cell.MediaControl?.Stop();
                         cell.MediaControl?.Dispose();
                     }
-                }
-                catch
-                {
-                    // Suppress any errors due to items previously disposed.
+                    catch
+                    {
+                        // Suppress any errors due to items previously disposed, so the later
+                        // cells are still stopped.
+                    }
                 }
 
                 components?.Dispose();
