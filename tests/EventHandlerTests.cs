@@ -139,14 +139,7 @@ public class EventHandlerTests
 
         public void Dispose()
         {
-            Set("_stopping", true);
-            foreach (var name in new[] { "_pollAlarmThread", "_handleAlarmStateChangesThread", "_refreshDataThread" })
-                ((Thread)Get(name))?.Join(5000);
-            ((HaloListener)Get("_haloListener"))?.StopListening();
-            Set("_haloListener", null);
-            foreach (var device in Devices)
-                device.DeviceDriver?.Shutdown();
-            GC.SuppressFinalize(Handler);
+            Handler.Dispose();
             System?.Dispose();
         }
     }
@@ -170,19 +163,26 @@ public class EventHandlerTests
             Assert.Contains("Alarm device at halo-1 ONLINE", text);
             // help at the start and for bogus; no status after quit
             Assert.Equal(new[] { 3, 2 }, new[] { Program.Help, "VxEventHandler status" }.Select(t => text.Split(new[] { t }, StringSplitOptions.None).Length));
+
+            // After quit the program disposes the handler, which ends its threads.
+            var threads = new[] { "_pollAlarmThread", "_handleAlarmStateChangesThread", "_refreshDataThread" }.Select(name => (Thread)run.Get(name)).ToArray();
+            run.Handler.Dispose();
+            Assert.All(threads, thread => Assert.False(thread.IsAlive));
         }
     }
 
     // J3: an input raises the alarm, injects its situation, runs its relay command; a failed read raises OffLineAlarm.
+    // An input with no situation for its new state is only traced; after the licence expired the commands still run.
     [Fact]
-    public void J3_ModbusInput_RaisesAlarmAndSetsRelay_AndADeviceGoesOffAndOnLine()
+    public unsafe void J3_ModbusInput_RaisesAlarmAndSetsRelay_AndADeviceGoesOffAndOnLine()
     {
         using (var device = new ModbusUnit("127.0.0.4"))
         using (var run = new Run(Device("127.0.0.4", "moxa", X("NumberOutputs", 2), OffLineAlarm, Alarm("Door",
             Sit(1, Active, Prop("input", "Door"), Cmd("setrelaystate", "Relay=2", "State=1", "DeviceIP=127.0.0.4")),
-            Sit(0, Cleared, Prop("input", "Door"), Cmd("setrelaystate", "Relay=2", "State=0", "DeviceIP=127.0.0.4"))))))
+            Sit(0, Cleared, Prop("input", "Door"), Cmd("setrelaystate", "Relay=2", "State=0", "DeviceIP=127.0.0.4"))), Alarm("Window"))))
         {
             var alarmDevice = run.Devices[0];
+            device.DiscreteInputs[1] = true;
             device.DiscreteInputs[0] = true;
             Until(() => device.Coils[17], "relay 2 on");   // Adam addresses: relay 2 is coil 00018
             device.DiscreteInputs[0] = false;
@@ -197,6 +197,14 @@ public class EventHandlerTests
             var raised = run.Data.Events[0];
             Assert.Equal(run.Settings.IntegrationId, raised.SourceDeviceId);
             Assert.Equal("input=Door", string.Join(",", raised.Properties.Select(p => p.Key + "=" + p.Value)));
+            Assert.Equal(1, alarmDevice.alarms[1].CurrentState);
+
+            var expired = new InternalEvent();
+            ((VxInternalEvent*)TestSystem.GetPointer(expired, "_internalEvent"))->type = (int)InternalEvent.EventType.SystemLicenseExpired;
+            run.Handler.OnInternalEvent(expired);
+            Assert.Null(run.Get("_vxSystem"));
+            device.DiscreteInputs[0] = true;
+            Until(() => device.Coils[17], "relay 2 on after the licence expired");
         }
     }
 

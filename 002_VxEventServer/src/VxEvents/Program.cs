@@ -19,7 +19,8 @@ namespace VxEvents
       var folder = args.Length > 0 ? args[0] : AppDomain.CurrentDomain.BaseDirectory;
       var handler = Start(new VxEventMonitorServiceSettings(ConfigurationManager.AppSettings), folder);
       RunCommands(handler, Console.In, Console.Out);
-      // VxEventHandler's threads stop only with the process.
+      // Dispose stops VxEventHandler's threads, the Halo listener and the drivers, and logs out.
+      handler.Dispose();
       Environment.Exit(0);
     }
 

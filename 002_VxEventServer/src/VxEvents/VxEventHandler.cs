@@ -12,7 +12,7 @@ using System.Collections.Concurrent;
 
 namespace VxEvents
 {
-    class VxEventHandler
+    class VxEventHandler : IDisposable
     {
         private object _vxSystemLock = new object();
         private VxSdkNet.VXSystem _vxSystem = null;
@@ -28,13 +28,13 @@ namespace VxEvents
         private List<Situation> _subscriptions = null;
         private bool _needToResubscribe = false;
         private int _debugLevel = 0;
-        private Queue<Alarm> _alarmStateChanges = new Queue<Alarm>();
+        private ConcurrentQueue<Alarm> _alarmStateChanges = new ConcurrentQueue<Alarm>();
         private Thread _pollAlarmThread = null;
         private Thread _handleAlarmStateChangesThread = null;
         private Thread _refreshDataThread = null;
         private volatile bool _stopping = false;
         private DateTime _nextSubscriptionTime = DateTime.Now;
-        private Queue<vxSituation> _matchedVxEvents = new Queue<vxSituation>();
+        private ConcurrentQueue<vxSituation> _matchedVxEvents = new ConcurrentQueue<vxSituation>();
         private List<MonitorState> _monitorStates = new List<MonitorState>();
         private bool _forceReconnect = false;
         private string _haloListenIp = string.Empty;
@@ -112,7 +112,11 @@ namespace VxEvents
             }
         }
 
-        ~VxEventHandler()
+        /// <summary>
+        /// Stops the threads, the Halo listener and the alarm drivers and logs out. The owner
+        /// calls it; a finalizer could never run while the threads hold the handler.
+        /// </summary>
+        public void Dispose()
         {
             // The threads poll _stopping, which is volatile, so each loop exits within its next
             // sleep. The joins then wait for them to finish.
@@ -248,6 +252,10 @@ namespace VxEvents
                         _vxSystem.Dispose();
                         _vxSystem = null;
                     }
+                    // As in ForceReconnect, nothing cached from the dropped session is used.
+                    _monitors = null;
+                    _situations = null;
+                    _datasources = null;
                 }
             }
             else if (internalEvent.Type == InternalEvent.EventType.SystemConnectionRestored)
@@ -1214,7 +1222,7 @@ namespace VxEvents
                                         // rejects the change. An alarm that changed outside the
                                         // window stays silently in its new state and is not
                                         // reported later.
-                                        if (WithinValidTimeFilter(currentSitState.ValidTimeFilter, DateTime.Now))
+                                        if (WithinValidTimeFilter(currentSitState?.ValidTimeFilter, DateTime.Now))
                                         {
                                             _alarmStateChanges.Enqueue(alarm);
                                         }
@@ -1236,7 +1244,7 @@ namespace VxEvents
                                     Trace.WriteLineIf(_debugLevel > 2, "Setting device online - Alarm States read from " + driver.Type + " at " + driver.IpAddress);
                                     alarmDevice.OffLineAlarm.SetAlarmState(0);
                                     vxSituation currentSitState = alarmDevice.OffLineAlarm.GetCurrentSituation();
-                                    if (WithinValidTimeFilter(currentSitState.ValidTimeFilter, DateTime.Now))
+                                    if (WithinValidTimeFilter(currentSitState?.ValidTimeFilter, DateTime.Now))
                                     {
                                         _alarmStateChanges.Enqueue(alarmDevice.OffLineAlarm);
                                     }
@@ -1254,7 +1262,7 @@ namespace VxEvents
                                     Trace.WriteLineIf(_debugLevel > 2, "Setting device offline - Unable to read Alarm States from " + driver.Type + " at " + driver.IpAddress);
                                     alarmDevice.OffLineAlarm.SetAlarmState(1);
                                     vxSituation currentSitState = alarmDevice.OffLineAlarm.GetCurrentSituation();
-                                    if (WithinValidTimeFilter(currentSitState.ValidTimeFilter, DateTime.Now))
+                                    if (WithinValidTimeFilter(currentSitState?.ValidTimeFilter, DateTime.Now))
                                     {
                                         _alarmStateChanges.Enqueue(alarmDevice.OffLineAlarm);
                                     }
@@ -1273,7 +1281,7 @@ namespace VxEvents
                                 {
                                     alarmDevice.OffLineAlarm.SetAlarmState(1);
                                     vxSituation currentSitState = alarmDevice.OffLineAlarm.GetCurrentSituation();
-                                    if (WithinValidTimeFilter(currentSitState.ValidTimeFilter, DateTime.Now))
+                                    if (WithinValidTimeFilter(currentSitState?.ValidTimeFilter, DateTime.Now))
                                     {
                                         _alarmStateChanges.Enqueue(alarmDevice.OffLineAlarm);
                                     }
@@ -1315,7 +1323,7 @@ namespace VxEvents
                                 alarm.Threshold = haloMessage.Threshold;
                                 alarm.Value = haloMessage.Value;
                                 vxSituation currentSitState = alarm.GetCurrentSituation();
-                                if (WithinValidTimeFilter(currentSitState.ValidTimeFilter, DateTime.Now))
+                                if (WithinValidTimeFilter(currentSitState?.ValidTimeFilter, DateTime.Now))
                                 {
                                     _alarmStateChanges.Enqueue(alarm);
                                 }
@@ -1329,7 +1337,7 @@ namespace VxEvents
                                 alarm.Threshold = haloMessage.Threshold;
                                 alarm.Value = haloMessage.Value;
                                 vxSituation currentSitState = alarm.GetCurrentSituation();
-                                if (WithinValidTimeFilter(currentSitState.ValidTimeFilter, DateTime.Now))
+                                if (WithinValidTimeFilter(currentSitState?.ValidTimeFilter, DateTime.Now))
                                 {
                                     _alarmStateChanges.Enqueue(alarm);
                                 }
@@ -1348,7 +1356,7 @@ namespace VxEvents
                             Trace.WriteLineIf(_debugLevel > 2, "Setting Halo device online at " + alarmDevice.DeviceIP);
                             alarmDevice.OffLineAlarm.SetAlarmState(0);
                             vxSituation currentSitState = alarmDevice.OffLineAlarm.GetCurrentSituation();
-                            if (WithinValidTimeFilter(currentSitState.ValidTimeFilter, DateTime.Now))
+                            if (WithinValidTimeFilter(currentSitState?.ValidTimeFilter, DateTime.Now))
                             {
                                 _alarmStateChanges.Enqueue(alarmDevice.OffLineAlarm);
                             }
@@ -1371,11 +1379,11 @@ namespace VxEvents
             while (!_stopping)
             {
                 Thread.Sleep(10);
-                // _alarmStateChanges is a plain Queue, filled by the poll thread and drained here
-                // without a lock.
-                while (_alarmStateChanges.Count > 0)
+                // _alarmStateChanges is a ConcurrentQueue, filled by the poll thread and drained
+                // here.
+                Alarm alarm;
+                while (_alarmStateChanges.TryDequeue(out alarm))
                 {
-                    Alarm alarm = _alarmStateChanges.Dequeue();
                     // State 1 injects the alarm's current situation as a trigger and any other
                     // value as a clear. In both cases the situation comes from GetCurrentSituation
                     // after the state was set.
@@ -1403,11 +1411,12 @@ namespace VxEvents
                         _nextSubscriptionTime = DateTime.Now.AddSeconds(3); // leap frog over any changes to check in later
                     }
                 }
-                // _matchedVxEvents is filled from the SDK callback thread and drained here without
-                // a lock. Matched commands therefore run on this thread, not on the SDK callback.
-                while (_matchedVxEvents.Count > 0)
+                // _matchedVxEvents is a ConcurrentQueue, filled from the SDK callback thread and
+                // drained here. Matched commands therefore run on this thread, not on the SDK
+                // callback.
+                vxSituation matchedSitAction;
+                while (_matchedVxEvents.TryDequeue(out matchedSitAction))
                 {
-                    vxSituation matchedSitAction = _matchedVxEvents.Dequeue();
                     ProcessMatchedVxEvents(matchedSitAction);
                 }
             }
@@ -1428,14 +1437,17 @@ namespace VxEvents
             {
                 status = status + "   NOT connected to EvroNor";
             }
-            if (_subscriptions != null)
+            lock (_subscriptionsLock)
             {
-                if (_subscriptions.Count > 0)
+                if (_subscriptions != null)
                 {
-                    status = status + "\nSubscriptions:";
-                    foreach (Situation s in _subscriptions)
+                    if (_subscriptions.Count > 0)
                     {
-                        status = status + "\n   " + s.Type;
+                        status = status + "\nSubscriptions:";
+                        foreach (Situation s in _subscriptions)
+                        {
+                            status = status + "\n   " + s.Type;
+                        }
                     }
                 }
             }
@@ -2307,6 +2319,7 @@ namespace VxEvents
                         break;
                 }
                 result = false;
+                vxSystem.Dispose();
                 vxSystem = null;
             }
             return result;

@@ -294,6 +294,7 @@ namespace VxEventServer.AlarmListeners
                             Trace.WriteLine("TCP Client is null, failed to read TCP");
                         }
 
+                        tcpClient?.Close();
                         tcpClient = null;
                     }
                     else
