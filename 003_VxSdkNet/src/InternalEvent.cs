@@ -21,9 +21,10 @@ namespace VxSdkNet
 
         /// <summary>
         /// This pointer is either handed in or allocated by the parameterless constructor. The
-        /// class never frees it.
+        /// finalizer frees it only in the second case.
         /// </summary>
         internal unsafe VxInternalEvent* _internalEvent;
+        private readonly bool _ownsEvent;
 
         public unsafe InternalEvent(VxInternalEvent* vxInternalEvent)
         {
@@ -38,7 +39,14 @@ namespace VxSdkNet
             VxInternalEvent* internalEvent = (VxInternalEvent*)Marshal.AllocHGlobal(sizeof(VxInternalEvent)).ToPointer();
             *internalEvent = new VxInternalEvent();
             _internalEvent = internalEvent;
+            _ownsEvent = true;
             GC.KeepAlive(this);
+        }
+
+        unsafe ~InternalEvent()
+        {
+            if (_ownsEvent)
+                Marshal.FreeHGlobal((IntPtr)_internalEvent);
         }
 
         public unsafe string Id

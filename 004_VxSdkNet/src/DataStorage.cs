@@ -54,9 +54,9 @@ namespace VxSdkNet
         {
             get
             {
-                // Offset 5 because the failover flag takes the single byte at 4; Name follows 64
-                // bytes later at 69.
-                return Utils.ConvertToString((sbyte*)((byte*)_dataStorage + 5));
+                // The 64-byte id starts at offset 4; the failover flag takes the single byte at 68
+                // and Name follows at 69.
+                return Utils.ConvertToString((sbyte*)((byte*)_dataStorage + 4));
             }
         }
 
@@ -65,9 +65,9 @@ namespace VxSdkNet
             get
             {
                 Refresh();
-                // Refresh runs first so the flag at offset 4 reflects the current native value,
+                // Refresh runs first so the flag at offset 68 reflects the current native value,
                 // not the state from when this wrapper was made.
-                return *((byte*)_dataStorage + 4) != 0;
+                return *((byte*)_dataStorage + 68) != 0;
             }
         }
 

@@ -10,9 +10,11 @@ namespace VxSdkNet
     public unsafe class InternalEvent
     {
         /// <summary>
-        /// Native event pointer; this class has no Dispose, so it never frees this memory itself.
+        /// Native event pointer; the finalizer frees it only when the parameterless constructor
+        /// allocated it.
         /// </summary>
         internal VxInternalEvent* _internalEvent;
+        private readonly bool _ownsEvent;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="InternalEvent" /> class.
@@ -28,8 +30,8 @@ namespace VxSdkNet
         /// </summary>
         public InternalEvent()
         {
-            // The 140-byte size must match the size passed to Free below, or the block is released
-            // with the wrong length.
+            // The 140-byte size must match the size passed to Free below and in the finalizer, or
+            // the block is released with the wrong length.
             var internalEvent = (VxInternalEvent*)VxMarshal.Allocate(140);
             try
             {
@@ -49,6 +51,13 @@ namespace VxSdkNet
             // The pointer is stored only after initialization succeeds, so the object never holds
             // half-initialized memory.
             _internalEvent = internalEvent;
+            _ownsEvent = true;
+        }
+
+        ~InternalEvent()
+        {
+            if (_ownsEvent)
+                VxMarshal.Free(_internalEvent, 140);
         }
 
         /// <summary>
