@@ -13,7 +13,6 @@ using System.Text;
 using System.Threading;
 using ModbusDevice;
 using VxEvents;
-using VxEventServer.AlarmListeners;
 using VxSdk;
 using VxSdkNet;
 using Xunit;
