@@ -1,4 +1,4 @@
-// Tests of the event program (002_VxEventServer): VxEventHandler as Program.Start creates it from XML files.
+// Tests of the event program (VxEventServer): VxEventHandler as Program.Start creates it from XML files.
 // Behind the licence check the stand-in's system goes into _vxSystem, then Initialize runs and the resubscribe
 // flag is raised, as ForceReconnect does after a login. Modbus stand-ins 127.0.0.4-.7, Halo 127.0.0.1:9195/6.
 using System;
