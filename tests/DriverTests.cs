@@ -12,7 +12,7 @@ using static Paxton.Net2.OemDvrInterfaces.OemDvrPlaybackFunction;
 namespace Tests
 {
     /// <summary>
-    /// The DVR driver through its host calls (J8-J12). Behind the licence check the test puts an
+    /// The DVR driver through its host calls. Behind the licence check the test puts an
     /// opened system into the driver's static session; every test clears the driver's statics.
     /// </summary>
     public unsafe class DriverTests : IDisposable
