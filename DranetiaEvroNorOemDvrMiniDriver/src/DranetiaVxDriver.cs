@@ -277,14 +277,14 @@ namespace Dranetia.EvroNor.OemDvrMiniDriver
                     // Only RTSP interfaces are considered. A non-multicast one is preferred,
                     // otherwise the first one is used. If the camera is unknown or has no RTSP
                     // interface, the value stays null and the camera is skipped.
-                    var dataInterface = dataSource?.DataInterfaces.Where(di => di.Protocol == DataInterface.StreamProtocols.RtspRtp);
-                    DataInterface dataInterfaceHls = null;
-                    if (dataInterface != null)
-                        dataInterfaceHls = dataInterface.Any(di => !di.SupportsMulticast) 
-                            ? dataInterface.FirstOrDefault(di => !di.SupportsMulticast) 
-                            : dataInterface.First();
+                    var rtspInterfaces = dataSource?.DataInterfaces.Where(di => di.Protocol == DataInterface.StreamProtocols.RtspRtp);
+                    DataInterface rtspInterface = null;
+                    if (rtspInterfaces != null)
+                        rtspInterface = rtspInterfaces.Any(di => !di.SupportsMulticast) 
+                            ? rtspInterfaces.FirstOrDefault(di => !di.SupportsMulticast) 
+                            : rtspInterfaces.First();
 
-                    if (dataInterfaceHls == null)
+                    if (rtspInterface == null)
                     {
                         _logger.WarnFormat(Resources.NoCameraRequest, cameraId);
                         dataSource?.Dispose();
@@ -303,7 +303,7 @@ namespace Dranetia.EvroNor.OemDvrMiniDriver
                         videoCell.MediaControl.Dispose();
                     }
 
-                    videoCell.MediaControl = new MediaControl(dataSource, dataInterfaceHls);
+                    videoCell.MediaControl = new MediaControl(dataSource, rtspInterface);
                     videoCell.MediaControl.SetVideoWindow(videoCell.Panel.Handle);
                     requestCells.Add(videoCell);
 
