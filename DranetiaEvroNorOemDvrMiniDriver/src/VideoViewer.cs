@@ -48,12 +48,12 @@ namespace Dranetia.EvroNor.OemDvrMiniDriver
             tlpVideoGrid.ColumnCount = cameraTiles;
             tlpVideoGrid.RowCount = cameraTiles;
             tlpVideoGrid.AutoSize = true;
-            var rc = 100f / cameraTiles;
+            var tilePercent = 100f / cameraTiles;
 
             for (var i = 0; i < cameraTiles; i++)
             {
-                tlpVideoGrid.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, rc));
-                tlpVideoGrid.RowStyles.Add(new RowStyle(SizeType.Percent, rc));
+                tlpVideoGrid.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, tilePercent));
+                tlpVideoGrid.RowStyles.Add(new RowStyle(SizeType.Percent, tilePercent));
             }
 
             VideoCells = new List<VideoCell>();
