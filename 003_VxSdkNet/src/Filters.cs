@@ -17,7 +17,7 @@ namespace VxSdkNet
         /// Members take their numbers from declaration order, None being 0 and Discovered the last,
         /// so inserting or reordering entries renumbers every later one.
         /// </summary>
-        new public enum Value
+        public enum Value
         {
             None,
             Count,
