@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace VxSdkNet
 {
-    // Members of DataSource that no job calls and that name classes left out of the build.
+    // Members of DataSource that nothing calls and that name classes left out of the build.
     public partial class DataSource
     {
         /// <summary>

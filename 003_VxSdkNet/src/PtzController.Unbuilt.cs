@@ -1,7 +1,7 @@
 
 namespace VxSdkNet
 {
-    // Members of PtzController that no job calls and that name classes left out of the build.
+    // Members of PtzController that nothing calls and that name classes left out of the build.
     public partial class PtzController
     {
         public ResourceLimits Limits

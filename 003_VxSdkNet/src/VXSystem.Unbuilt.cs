@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace VxSdkNet
 {
-    // Members of VXSystem that no job calls and that name classes left out of the build.
+    // Members of VXSystem that nothing calls and that name classes left out of the build.
     public partial class VXSystem
     {
         /// <summary>

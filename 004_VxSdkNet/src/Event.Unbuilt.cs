@@ -1,7 +1,7 @@
 
 namespace VxSdkNet
 {
-    // Members of Event that no job calls and that name classes left out of the build.
+    // Members of Event that nothing calls and that name classes left out of the build.
     public partial class Event
     {
 		public User SourceUser

@@ -1,7 +1,7 @@
 
 namespace VxSdkNet
 {
-    // Members of Monitor that no job calls and that name classes left out of the build.
+    // Members of Monitor that nothing calls and that name classes left out of the build.
     public partial class Monitor
     {
 		public ResourceLimits Limits

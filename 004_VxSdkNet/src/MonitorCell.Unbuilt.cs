@@ -1,7 +1,7 @@
 
 namespace VxSdkNet
 {
-    // Members of MonitorCell that no job calls and that name classes left out of the build.
+    // Members of MonitorCell that nothing calls and that name classes left out of the build.
     public partial class MonitorCell
     {
 		public ResourceLimits Limits

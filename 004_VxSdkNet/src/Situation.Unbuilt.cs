@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace VxSdkNet
 {
-    // Members of Situation that no job calls and that name classes left out of the build.
+    // Members of Situation that nothing calls and that name classes left out of the build.
     public partial class Situation
     {
 		public ResourceLimits Limits
