@@ -21,7 +21,7 @@ namespace VxSdkNet
             get
             {
                 // Only the value 1 counts as transcoded; zero or any other number reads as false.
-                return (*_dataInterface)._getIsTranscoded_() == 1 ? true : false;
+                return (*_dataInterface)._getIsTranscoded_() == 1;
             }
         }
 
