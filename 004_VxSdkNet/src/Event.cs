@@ -48,10 +48,7 @@ namespace VxSdkNet
 
 		public unsafe Event(VxSdk.IVxEvent* vxEvent)
 		{
-			checked
-			{
-				this._event = vxEvent;
-			}
+			this._event = vxEvent;
 		}
 
 		// Dispose() calls Dispose(true)

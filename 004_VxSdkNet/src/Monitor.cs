@@ -64,10 +64,7 @@ namespace VxSdkNet
 
 		public unsafe Monitor(VxSdk.IVxMonitor* vxMonitor)
 		{
-			checked
-			{
-				this._monitor = vxMonitor;
-			}
+			this._monitor = vxMonitor;
 		}
 
 		// Dispose() calls Dispose(true)

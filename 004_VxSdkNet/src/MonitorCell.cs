@@ -47,10 +47,7 @@ namespace VxSdkNet
 
 		public unsafe MonitorCell(VxSdk.IVxMonitorCell* vxMonitorCell)
 		{
-			checked
-			{
-				this._monitorCell = vxMonitorCell;
-			}
+			this._monitorCell = vxMonitorCell;
 		}
 
 		// Dispose() calls Dispose(true)

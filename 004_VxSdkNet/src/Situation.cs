@@ -35,10 +35,7 @@ namespace VxSdkNet
 
 		public unsafe Situation(VxSdk.IVxSituation* vxSituation)
 		{
-			checked
-			{
-				this._situation = vxSituation;
-			}
+			this._situation = vxSituation;
 		}
 
 		// Dispose() calls Dispose(true)
