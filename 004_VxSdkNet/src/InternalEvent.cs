@@ -96,13 +96,13 @@ namespace VxSdkNet
 
                 // propertySize gives the number of entries in the properties array; a size of zero
                 // returns an empty list.
-                for (var count = 0; count < _internalEvent->propertySize; ++count)
+                for (var index = 0; index < _internalEvent->propertySize; ++index)
                 {
                     // Each entry is copied into managed strings, so the returned list can still be
                     // read after the native event changes.
                     var pair = new KeyValuePair<string, string>(
-                        VxMarshal.ConvertString(_internalEvent->properties[count].key),
-                        VxMarshal.ConvertString(_internalEvent->properties[count].value));
+                        VxMarshal.ConvertString(_internalEvent->properties[index].key),
+                        VxMarshal.ConvertString(_internalEvent->properties[index].value));
 
                     properties.Add(pair);
                 }
