@@ -15,7 +15,7 @@ namespace VxSdkNet
 		/// <summary>
 		/// GC.KeepAlive holds this wrapper reachable until the native read returns.
 		/// </summary>
-		public unsafe string DataSourceId {get { string result = Module1.kz((sbyte*)_exportClip); GC.KeepAlive(this); return result; } }
+		public unsafe string DataSourceId {get { string result = Strings.FromUnsignedFixedBuffer((sbyte*)_exportClip); GC.KeepAlive(this); return result; } }
 		internal unsafe VxSdk.IVxExportClip* _exportClip;
 	}
 }
