@@ -66,8 +66,7 @@ namespace VxSdkNet
     {
         public unsafe Retention(VxRetention* vxRetention)
         {
-            var oldestRecording = Utils.ConvertCppDateTime(vxRetention->oldestRecording);
-            OldestRecording = oldestRecording;
+            OldestRecording = Utils.ConvertCppDateTime(vxRetention->oldestRecording);
             // The resource struct sits inside the native retention struct, so its address is
             // passed.
             Resource = new ResourceRef(&vxRetention->resource);
