@@ -139,7 +139,7 @@ namespace VxSdkNet
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				return *(byte*)((byte*)this._export + 4) != 0;
+				return *((byte*)this._export + 4) != 0;
 			}
 		}
 		public unsafe bool IsTrashed
@@ -147,7 +147,7 @@ namespace VxSdkNet
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				return *(byte*)((byte*)this._export + 5) != 0;
+				return *((byte*)this._export + 5) != 0;
 			}
 		}
 		public unsafe string Name
