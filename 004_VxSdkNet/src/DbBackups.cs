@@ -37,10 +37,7 @@ namespace VxSdkNet
 
 		public unsafe DbBackups(VxSdk.IVxDbBackups* vxDbBackups)
 		{
-			checked
-			{
-				this._dbBackups = vxDbBackups;
-			}
+			this._dbBackups = vxDbBackups;
 		}
 
 		// Dispose() calls Dispose(true)

@@ -63,10 +63,7 @@ namespace VxSdkNet
 
 		public unsafe Export(VxSdk.IVxExport* vxExport)
 		{
-			checked
-			{
-				this._export = vxExport;
-			}
+			this._export = vxExport;
 		}
 
 		// Dispose() calls Dispose(true)

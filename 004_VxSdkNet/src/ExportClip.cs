@@ -13,10 +13,7 @@ namespace VxSdkNet
 
 		public unsafe ExportClip(VxSdk.IVxExportClip* vxClip)
 		{
-			checked
-			{
-				this._exportClip = vxClip;
-			}
+			this._exportClip = vxClip;
 		}
 		public unsafe string DataSourceId
 		{

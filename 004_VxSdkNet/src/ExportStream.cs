@@ -54,10 +54,7 @@ namespace VxSdkNet
 
 		public unsafe ExportStream(VxSdk.IVxExportStream* vxExportStream)
 		{
-			checked
-			{
-				this._exportStream = vxExportStream;
-			}
+			this._exportStream = vxExportStream;
 		}
 
 		// Dispose() calls Dispose(true)

@@ -34,10 +34,7 @@ namespace VxSdkNet
 
 		public unsafe ManualRecording(VxSdk.IVxManualRecording* vxManualRecording)
 		{
-			checked
-			{
-				this._manualRecording = vxManualRecording;
-			}
+			this._manualRecording = vxManualRecording;
 		}
 
 		// Dispose() calls Dispose(true)

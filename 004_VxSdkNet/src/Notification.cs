@@ -35,10 +35,7 @@ namespace VxSdkNet
 
 		public unsafe Notification(VxSdk.IVxNotification* vxNotification)
 		{
-			checked
-			{
-				this._notification = vxNotification;
-			}
+			this._notification = vxNotification;
 		}
 
 		// Dispose() calls Dispose(true)
