@@ -10,7 +10,7 @@ namespace VxSdkNet
         /// SetLogLevel casts these to VxLogLevel.Value by number, so the order from Trace (0) to
         /// None (6) must match that enum; a reorder silently changes the level sent.
         /// </summary>
-        new public enum Value
+        public enum Value
         {
             Trace,   // VxSdk.VxLogLevel.Value                                                           
             Debug,   // VxSdk.VxLogLevel.Value                                                           
