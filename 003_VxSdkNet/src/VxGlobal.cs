@@ -5,7 +5,7 @@ namespace VxSdkNet
     public partial class VxGlobal
     {
         //
-        // A.1 Log
+        // Log
         //
         public static Results.Value SetLogLevel(LogLevel.Value logLevel)
         {
