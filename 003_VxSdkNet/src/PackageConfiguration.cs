@@ -30,7 +30,7 @@ namespace VxSdkNet
             /// Every public and protected Dispose path lands here, so any release of the native
             /// handle has to go through _Release rather than being written out again in Dispose.
             /// </summary>
-            private void _CheckDisposed( ) { this._Release(); }
+            private void _Destroy( ) { this._Release(); }
 
             #region PROPERTIES
 
@@ -51,10 +51,10 @@ namespace VxSdkNet
             [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
             protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
             {
-                // Whatever the value of disposing, the only step is _CheckDisposed, which calls
+                // Whatever the value of disposing, the only step is _Destroy, which calls
                 // _Release. A derived class that overrides this method must call the base version
                 // or the native handle is never given back.
-                _CheckDisposed();
+                _Destroy();
             }
 
             public void Dispose()
@@ -81,10 +81,10 @@ namespace VxSdkNet
             }
 
             /// <summary>
-            /// This runs _Release when called and checks nothing. Calling it anywhere other than
-            /// Dispose frees the native object while the wrapper may still be in use.
+            /// This runs _Release when called. Calling it anywhere other than Dispose frees the
+            /// native object while the wrapper may still be in use.
             /// </summary>
-            private void _CheckDisposed( ) { this._Release(); }
+            private void _Destroy( ) { this._Release(); }
 
             #region PROPERTIES
 
@@ -96,7 +96,7 @@ namespace VxSdkNet
             [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
             protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
             {
-                _CheckDisposed();
+                _Destroy();
             }
 
             public void Dispose()
@@ -115,7 +115,7 @@ namespace VxSdkNet
                 _configCluster = vxConfigCluster;
             }
 
-            private void _CheckDisposed( ) { this._Release(); }
+            private void _Destroy( ) { this._Release(); }
 
             #region PROPERTIES
 
@@ -137,7 +137,7 @@ namespace VxSdkNet
             [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
             protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
             {
-                _CheckDisposed();
+                _Destroy();
             }
 
             public void Dispose()
@@ -156,7 +156,7 @@ namespace VxSdkNet
                 _configEvent = vxConfigEvent;
             }
 
-            private void _CheckDisposed( ) { this._Release(); }
+            private void _Destroy( ) { this._Release(); }
 
             #region PROPERTIES
 
@@ -168,7 +168,7 @@ namespace VxSdkNet
             [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
             protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
             {
-                _CheckDisposed();
+                _Destroy();
             }
 
             public void Dispose()
@@ -187,7 +187,7 @@ namespace VxSdkNet
                 _configExport = vxConfigExport;
             }
 
-            private void _CheckDisposed( ) { this._Release(); }
+            private void _Destroy( ) { this._Release(); }
 
             #region PROPERTIES
 
@@ -199,7 +199,7 @@ namespace VxSdkNet
             [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
             protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
             {
-                _CheckDisposed();
+                _Destroy();
             }
 
             public void Dispose()
@@ -218,7 +218,7 @@ namespace VxSdkNet
                 _configLdap = vxConfigLdap;
             }
 
-            private void _CheckDisposed( ) { this._Release(); }
+            private void _Destroy( ) { this._Release(); }
 
             #region PROPERTIES
 
@@ -230,7 +230,7 @@ namespace VxSdkNet
             [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
             protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
             {
-                _CheckDisposed();
+                _Destroy();
             }
 
             public void Dispose()
@@ -249,7 +249,7 @@ namespace VxSdkNet
                 _configMotion = vxConfigMotion;
             }
 
-            private void _CheckDisposed( ) { this._Release(); }
+            private void _Destroy( ) { this._Release(); }
 
             #region PROPERTIES
 
@@ -261,7 +261,7 @@ namespace VxSdkNet
             [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
             protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
             {
-                _CheckDisposed();
+                _Destroy();
             }
 
             public void Dispose()
@@ -284,14 +284,14 @@ namespace VxSdkNet
                 _configNode = vxConfigNode;
             }
 
-            private void _CheckDisposed( ) { this._Release(); }
+            private void _Destroy( ) { this._Release(); }
 
             #region IDISPOSABLE
 
             [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
             protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
             {
-                _CheckDisposed();
+                _Destroy();
             }
 
             public void Dispose()
@@ -310,7 +310,7 @@ namespace VxSdkNet
                 _configReport = vxConfigReport;
             }
 
-            private void _CheckDisposed( ) { this._Release(); }
+            private void _Destroy( ) { this._Release(); }
 
             #region PROPERTIES
 
@@ -326,7 +326,7 @@ namespace VxSdkNet
             [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
             protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
             {
-                _CheckDisposed();
+                _Destroy();
             }
 
             public void Dispose()
@@ -345,7 +345,7 @@ namespace VxSdkNet
                 _configServer = vxConfigServer;
             }
 
-            private void _CheckDisposed( ) { this._Release(); }
+            private void _Destroy( ) { this._Release(); }
 
             #region PROPERTIES
 
@@ -357,7 +357,7 @@ namespace VxSdkNet
             [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
             protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
             {
-                _CheckDisposed();
+                _Destroy();
             }
 
             public void Dispose()
@@ -376,7 +376,7 @@ namespace VxSdkNet
                 _configSmtp = vxConfigSmtp;
             }
 
-            private void _CheckDisposed( ) { this._Release(); }
+            private void _Destroy( ) { this._Release(); }
 
             #region PROPERTIES
 
@@ -388,7 +388,7 @@ namespace VxSdkNet
             [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
             protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
             {
-                _CheckDisposed();
+                _Destroy();
             }
 
             public void Dispose()
@@ -407,7 +407,7 @@ namespace VxSdkNet
                 _configSnmp = vxConfigSnmp;
             }
 
-            private void _CheckDisposed( ) { this._Release(); }
+            private void _Destroy( ) { this._Release(); }
 
             #region PROPERTIES
 
@@ -419,7 +419,7 @@ namespace VxSdkNet
             [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
             protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
             {
-                _CheckDisposed();
+                _Destroy();
             }
 
             public void Dispose()
@@ -438,7 +438,7 @@ namespace VxSdkNet
                 _configStorage = vxConfigStorage;
             }
 
-            private void _CheckDisposed( ) { this._Release(); }
+            private void _Destroy( ) { this._Release(); }
 
             #region PROPERTIES
 
@@ -476,7 +476,7 @@ namespace VxSdkNet
             [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
             protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
             {
-                _CheckDisposed();
+                _Destroy();
             }
 
             public void Dispose()
@@ -495,14 +495,14 @@ namespace VxSdkNet
                 _configThermalEtd = vxConfigThermalEtd;
             }
 
-            private void _CheckDisposed( ) { this._Release(); }
+            private void _Destroy( ) { this._Release(); }
 
             #region IDISPOSABLE
 
             [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
             protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
             {
-                _CheckDisposed();
+                _Destroy();
             }
 
             public void Dispose()
@@ -521,7 +521,7 @@ namespace VxSdkNet
                 _configTime = vxConfigTime;
             }
 
-            private void _CheckDisposed( ) { this._Release(); }
+            private void _Destroy( ) { this._Release(); }
 
             #region PROPERTIES
 
@@ -537,7 +537,7 @@ namespace VxSdkNet
             [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
             protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
             {
-                _CheckDisposed();
+                _Destroy();
             }
 
             public void Dispose()
@@ -556,7 +556,7 @@ namespace VxSdkNet
                 _configTwilio = vxConfigTwilio;
             }
 
-            private void _CheckDisposed( ) { this._Release(); }
+            private void _Destroy( ) { this._Release(); }
 
             #region PROPERTIES
 
@@ -568,7 +568,7 @@ namespace VxSdkNet
             [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
             protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
             {
-                _CheckDisposed();
+                _Destroy();
             }
 
             public void Dispose()
@@ -776,10 +776,10 @@ namespace VxSdkNet
             }
 
             /// <summary>
-            /// As in the Configuration wrappers, this method releases the native object and does
-            /// not only check it. It should be called from Dispose only.
+            /// As in the Configuration wrappers, this method releases the native object. It should
+            /// be called from Dispose only.
             /// </summary>
-            private void _CheckDisposed( ) { this._Release(); }
+            private void _Destroy( ) { this._Release(); }
 
             #region PROPERTIES
 
@@ -791,7 +791,7 @@ namespace VxSdkNet
             [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
             protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
             {
-                _CheckDisposed();
+                _Destroy();
             }
 
             public void Dispose()
@@ -824,14 +824,14 @@ namespace VxSdkNet
                 _configPtz = vxConfigPtz;
             }
 
-            private void _CheckDisposed( ) { this._Release(); }
+            private void _Destroy( ) { this._Release(); }
 
             #region IDISPOSABLE
 
             [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
             protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
             {
-                _CheckDisposed();
+                _Destroy();
             }
 
             public void Dispose()
@@ -862,7 +862,7 @@ namespace VxSdkNet
                 _configSmartCompression = vxConfigSmartCompression;
             }
 
-            private void _CheckDisposed( ) { this._Release(); }
+            private void _Destroy( ) { this._Release(); }
 
             #region PROPERTIES
 
@@ -874,7 +874,7 @@ namespace VxSdkNet
             [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
             protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
             {
-                _CheckDisposed();
+                _Destroy();
             }
 
             public void Dispose()
@@ -893,7 +893,7 @@ namespace VxSdkNet
                 _configVideoEncoding = vxConfigVideoEncoding;
             }
 
-            private void _CheckDisposed( ) { this._Release(); }
+            private void _Destroy( ) { this._Release(); }
 
             #region PROPERTIES
 
@@ -914,7 +914,7 @@ namespace VxSdkNet
             [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
             protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
             {
-                _CheckDisposed();
+                _Destroy();
             }
 
             public void Dispose()
