@@ -439,17 +439,15 @@ namespace VxSdkNet
         {
             get
             {
-                VxDiagnostics* vxDiagnosticsPtr = _diagnostics;
                 int backupPowerByteIndex = 0;
                  var backupPowerList = new List<BackupPower>();
                  // The count is read from the native block on every iteration.
-                 for (var i = 0; i < vxDiagnosticsPtr[0].backupPowersCount; i++)
+                 for (var i = 0; i < _diagnostics->backupPowersCount; i++)
                  {
                      // The offset is in bytes, so the array pointer is cast to byte* before adding
                      // it.
-                     backupPowerList.Add(new BackupPower((VxDiagnostics.BackupPower*) ((byte*) vxDiagnosticsPtr[0].backupPowers + backupPowerByteIndex)));
+                     backupPowerList.Add(new BackupPower((VxDiagnostics.BackupPower*) ((byte*) _diagnostics->backupPowers + backupPowerByteIndex)));
                      backupPowerByteIndex += sizeof(VxDiagnostics.BackupPower);
-                     vxDiagnosticsPtr = _diagnostics;
                  }
                 return backupPowerList;
             }
@@ -463,14 +461,12 @@ namespace VxSdkNet
         {
             get
             {
-                VxDiagnostics* vxDiagnosticsPtr = _diagnostics;
                 int dbByteIndex = 0;
                  var dbList = new List<Database>();
-                 for (var i = 0; i < vxDiagnosticsPtr[0].databasesCount; i++)
+                 for (var i = 0; i < _diagnostics->databasesCount; i++)
                  {
-                     dbList.Add(new Database((VxDiagnostics.Database*) ((byte*) vxDiagnosticsPtr[0].databases + dbByteIndex)));
+                     dbList.Add(new Database((VxDiagnostics.Database*) ((byte*) _diagnostics->databases + dbByteIndex)));
                      dbByteIndex += sizeof(VxDiagnostics.Database);
-                     vxDiagnosticsPtr = _diagnostics;
                  }
                 return dbList;
             }
@@ -483,14 +479,12 @@ namespace VxSdkNet
         {
             get
             {
-                VxDiagnostics* vxDiagnosticsPtr = _diagnostics;
                 int fanByteIndex = 0;
                  var fanList = new List<Fan>();
-                 for (var i = 0; i < vxDiagnosticsPtr[0].fansCount; i++)
+                 for (var i = 0; i < _diagnostics->fansCount; i++)
                  {
-                     fanList.Add(new Fan((VxDiagnostics.Fan*) ((byte*) vxDiagnosticsPtr[0].fans + fanByteIndex)));
+                     fanList.Add(new Fan((VxDiagnostics.Fan*) ((byte*) _diagnostics->fans + fanByteIndex)));
                      fanByteIndex += sizeof(VxDiagnostics.Fan);
-                     vxDiagnosticsPtr = _diagnostics;
                  }
                 return fanList;
             }
@@ -503,14 +497,12 @@ namespace VxSdkNet
         {
             get
             {
-                VxDiagnostics* vxDiagnosticsPtr = _diagnostics;
                 int hddByteIndex = 0;
                  var hddList = new List<Hdd>();
-                 for (var i = 0; i < vxDiagnosticsPtr[0].hddsCount; i++)
+                 for (var i = 0; i < _diagnostics->hddsCount; i++)
                  {
-                     hddList.Add(new Hdd((VxDiagnostics.Hdd*) ((byte*) vxDiagnosticsPtr[0].hdds + hddByteIndex)));
+                     hddList.Add(new Hdd((VxDiagnostics.Hdd*) ((byte*) _diagnostics->hdds + hddByteIndex)));
                      hddByteIndex += sizeof(VxDiagnostics.Hdd);
-                     vxDiagnosticsPtr = _diagnostics;
                  }
                 return hddList;
             }
@@ -523,14 +515,12 @@ namespace VxSdkNet
         {
             get
             {
-                VxDiagnostics* vxDiagnosticsPtr = _diagnostics;
                 int loadByteIndex = 0;
                  var loadList = new List<Load>();
-                 for (var i = 0; i < vxDiagnosticsPtr[0].loadsCount; i++)
+                 for (var i = 0; i < _diagnostics->loadsCount; i++)
                  {
-                     loadList.Add(new Load((VxDiagnostics.Load*) ((byte*) vxDiagnosticsPtr[0].loads + loadByteIndex)));    
+                     loadList.Add(new Load((VxDiagnostics.Load*) ((byte*) _diagnostics->loads + loadByteIndex)));    
                      loadByteIndex += sizeof(VxDiagnostics.Load);
-                     vxDiagnosticsPtr = _diagnostics;
                  }
                 return loadList;
             }
@@ -544,14 +534,12 @@ namespace VxSdkNet
         {
             get
             {
-                VxDiagnostics* vxDiagnosticsPtr = _diagnostics;
                 int networkByteIndex = 0;
                  var networkList = new List<Network>();
-                 for (var i = 0; i < vxDiagnosticsPtr[0].networksCount; i++)
+                 for (var i = 0; i < _diagnostics->networksCount; i++)
                  {
-                     networkList.Add(new Network((VxDiagnostics.Network*) ((byte*) vxDiagnosticsPtr[0].networks + networkByteIndex)));
+                     networkList.Add(new Network((VxDiagnostics.Network*) ((byte*) _diagnostics->networks + networkByteIndex)));
                      networkByteIndex += sizeof(VxDiagnostics.Network);
-                     vxDiagnosticsPtr = _diagnostics;
                  }
                 return networkList;
             }
@@ -565,14 +553,12 @@ namespace VxSdkNet
         {
             get
             {
-                VxDiagnostics* vxDiagnosticsPtr = _diagnostics;
                 int powerByteIndex = 0;
                  var powerList = new List<Power>();
-                 for (var i = 0; i < vxDiagnosticsPtr[0].powersCount; i++)
+                 for (var i = 0; i < _diagnostics->powersCount; i++)
                  {
-                     powerList.Add(new Power((VxDiagnostics.Power*) ((byte*) vxDiagnosticsPtr[0].powers + powerByteIndex)));
+                     powerList.Add(new Power((VxDiagnostics.Power*) ((byte*) _diagnostics->powers + powerByteIndex)));
                      powerByteIndex += sizeof(VxDiagnostics.Power);
-                     vxDiagnosticsPtr = _diagnostics;
                  }
                 return powerList;
             }
@@ -585,14 +571,12 @@ namespace VxSdkNet
         {
             get
             {
-                VxDiagnostics* vxDiagnosticsPtr = _diagnostics;
                 int storageByteIndex = 0;
                  var storageList = new List<Storage>();
-                 for (var i = 0; i < vxDiagnosticsPtr[0].storagesCount; i++)
+                 for (var i = 0; i < _diagnostics->storagesCount; i++)
                  {
-                     storageList.Add(new Storage((VxDiagnostics.Storage*) ((byte*) vxDiagnosticsPtr[0].storages + storageByteIndex)));
+                     storageList.Add(new Storage((VxDiagnostics.Storage*) ((byte*) _diagnostics->storages + storageByteIndex)));
                      storageByteIndex += sizeof (VxDiagnostics.Storage);
-                     vxDiagnosticsPtr = _diagnostics;
                  }
                 return storageList;
             }
@@ -606,14 +590,12 @@ namespace VxSdkNet
         {
             get
             {
-                VxDiagnostics* vxDiagnosticsPtr = _diagnostics;
                 int thermIndex = 0;
                  var thermList = new List<Temperature>();
-                 for (var i = 0; i < vxDiagnosticsPtr[0].temperaturesCount; i++)
+                 for (var i = 0; i < _diagnostics->temperaturesCount; i++)
                  {
-                     thermList.Add(new Temperature((VxDiagnostics.Temperature*) ((byte*) vxDiagnosticsPtr[0].temperatures + thermIndex)));
+                     thermList.Add(new Temperature((VxDiagnostics.Temperature*) ((byte*) _diagnostics->temperatures + thermIndex)));
                      thermIndex += sizeof(VxDiagnostics.Temperature);
-                     vxDiagnosticsPtr = _diagnostics;
                  }
                 return thermList;
             }
