@@ -143,9 +143,9 @@ public class EventHandlerTests
         }
     }
 
-    // J1: the shipped sample folder, started as the program starts, until quit.
+    // The shipped sample folder, started as the program starts, until quit.
     [Fact]
-    public void J1_StartsFromTheSampleConfiguration_AndTakesCommandsUntilQuit()
+    public void StartsFromTheSampleConfiguration_AndTakesCommandsUntilQuit()
     {
         var folder = Path.GetDirectoryName(new Uri(typeof(EventHandlerTests).Assembly.CodeBase).LocalPath);
         using (var run = new Run(folder: folder, behindCheck: false))
@@ -170,10 +170,10 @@ public class EventHandlerTests
         }
     }
 
-    // J3: an input raises the alarm, injects its situation, runs its relay command; a failed read raises OffLineAlarm.
+    // An input raises the alarm, injects its situation, runs its relay command; a failed read raises OffLineAlarm.
     // An input with no situation for its new state is only traced; after the licence expired the commands still run.
     [Fact]
-    public unsafe void J3_ModbusInput_RaisesAlarmAndSetsRelay_AndADeviceGoesOffAndOnLine()
+    public unsafe void ModbusInput_RaisesAlarmAndSetsRelay_AndADeviceGoesOffAndOnLine()
     {
         using (var device = new ModbusUnit("127.0.0.4"))
         using (var run = new Run(Device("127.0.0.4", "moxa", X("NumberOutputs", 2), OffLineAlarm, Alarm("Door",
@@ -207,9 +207,9 @@ public class EventHandlerTests
         }
     }
 
-    // J3's device types: maxibus reads holding registers, an unknown type falls back to moxa.
+    // The device types: maxibus reads holding registers, an unknown type falls back to moxa.
     [Fact]
-    public void J3_MaxibusAndUnknownTypes_ArePolledByTheirDrivers()
+    public void MaxibusAndUnknownTypes_ArePolledByTheirDrivers()
     {
         using (var maxibus = new ModbusUnit("127.0.0.5"))
         using (var unknown = new ModbusUnit("127.0.0.6"))
@@ -222,9 +222,9 @@ public class EventHandlerTests
         }
     }
 
-    // J4: set, reset and heartbeat over TCP; blank threshold/value properties filled; heartbeat timeout.
+    // Set, reset and heartbeat over TCP; blank threshold/value properties filled; heartbeat timeout.
     [Fact]
-    public void J4_HaloMessages_ChangeTheAlarm_AndAMissedHeartbeatRaisesOffLine()
+    public void HaloMessages_ChangeTheAlarm_AndAMissedHeartbeatRaisesOffLine()
     {
         using (var run = new Run(X("HaloListenIp", "127.0.0.1") + X("HaloListenPort", 9195) + Device("halo-7", "halo", OffLineAlarm, Alarm("Vape",
             Sit(1, Active, Prop("event", "Vape"), Prop("threshold", ""), Prop("value", "")),
@@ -248,9 +248,9 @@ public class EventHandlerTests
         }
     }
 
-    // J7: each typed command hands on to the handler.
+    // Each typed command hands on to the handler.
     [Fact]
-    public void J7_TypedCommands()
+    public void TypedCommands()
     {
         using (var device = new ModbusUnit("127.0.0.7"))
         using (var run = new Run(Device("127.0.0.7", "moxa", X("NumberOutputs", 3), OffLineAlarm, Alarm("Door 7", Sit(1, Active), Sit(0, Cleared))),
@@ -285,9 +285,9 @@ public class EventHandlerTests
         }
     }
 
-    // J2: the integration device is added; custom situations added, updated, or re-added for another source device.
+    // The integration device is added; custom situations added, updated, or re-added for another source device.
     [Fact]
-    public void J2_RegistersTheIntegration_AndAddsOrUpdatesCustomSituations()
+    public void RegistersTheIntegration_AndAddsOrUpdatesCustomSituations()
     {
         using (var run = new Run(custom:
             Custom("external/halo_alert", X("Name", "Halo Sensor Alert") + X("Severity", 2) + X("SourceDeviceId", "USE_INTEGRATION_ID") + X("SnoozeIntervals", "60,300")) +
@@ -309,9 +309,9 @@ public class EventHandlerTests
         }
     }
 
-    // J2: an integration device of this host with port 0 is adopted, not added again.
+    // An integration device of this host with port 0 is adopted, not added again.
     [Fact]
-    public void J2_AdoptsAnExistingIntegrationDeviceWithPortZero()
+    public void AdoptsAnExistingIntegrationDeviceWithPortZero()
     {
         using (var run = new Run(prepare: r => r.Data.Devices.Add(new DeviceData {
             Id = "dev-ems", Name = "VX Event Monitor Service", Ip = (string)r.Call("GetLocalIPv4"), Type = "Integration", Port = 0, Version = "0.1" })))
@@ -321,9 +321,9 @@ public class EventHandlerTests
         }
     }
 
-    // J5: a matching event runs its commands.
+    // A matching event runs its commands.
     [Fact]
-    public void J5_AMatchingEventRunsItsCommands()
+    public void AMatchingEventRunsItsCommands()
     {
         using (var run = new Run(subscriptions: Sub(Active, Prop("input", "Door 1"), X("AckState", "AckNeeded"), X("SourceDeviceId", "dev-0001"),
             X("ValidTimeFilter", X("DaysOfWeek", DateTime.Now.DayOfWeek) + X("StartTime", "00:00") + X("EndTime", "23:59")),
@@ -335,9 +335,9 @@ public class EventHandlerTests
         }
     }
 
-    // J5: the type, properties, ack state, source device and ValidTimeFilter each reject an event.
+    // The type, properties, ack state, source device and ValidTimeFilter each reject an event.
     [Fact]
-    public void J5_EachFilterRejectsANonMatchingEvent()
+    public void EachFilterRejectsANonMatchingEvent()
     {
         var otherDay = DateTime.Now.Day % 28 + 1;
         Func<string, string> bookmark = name => Cmd("bookmark", "Camera=1", "Description=" + name);
@@ -355,9 +355,9 @@ public class EventHandlerTests
         }
     }
 
-    // J5: a situation with several properties matches only when every one of them matches.
+    // A situation with several properties matches only when every one of them matches.
     [Fact]
-    public void J5_EveryConfiguredPropertyMustMatch()
+    public void EveryConfiguredPropertyMustMatch()
     {
         using (var run = new Run(subscriptions:
             Sub(Active, Prop("input", "Door 2"), Prop("zone", "North"), Cmd("bookmark", "Camera=1", "Description=first property differs")) +
@@ -369,9 +369,9 @@ public class EventHandlerTests
         }
     }
 
-    // J6: each command's effect on the system, from matched events.
+    // Each command's effect on the system, from matched events.
     [Fact]
-    public void J6_CommandsChangeTheSystem()
+    public void CommandsChangeTheSystem()
     {
         using (var run = new Run(subscriptions:
             Sub(Active, Cmd("savemonitorstate", "Monitor=1"), Cmd("setlayout", "Monitor=1", "Layout=3x3"),
