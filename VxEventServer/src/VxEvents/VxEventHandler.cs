@@ -1008,7 +1008,7 @@ namespace VxEvents
                 {
                     return false;
                 }
-                VxSdkNet.NewSituation situation = new VxSdkNet.NewSituation(); ;
+                VxSdkNet.NewSituation situation = new VxSdkNet.NewSituation();
                 situation.IsAckNeeded = custSit.AckNeeded;
                 situation.ShouldAudiblyNotify = custSit.Audible;
                 situation.AutoAcknowledge = custSit.AutoAcknowledge;
@@ -1653,7 +1653,7 @@ namespace VxEvents
 
         private VxSdkNet.NewEvent CreateEvent(Alarm alarm)
         {
-            vxSituation situation = alarm.GetCurrentSituation(); ;
+            vxSituation situation = alarm.GetCurrentSituation();
 
             NewEvent newEvent = new NewEvent();
             newEvent.GeneratorDeviceId = _settings.IntegrationId;
