@@ -493,14 +493,13 @@ namespace VxEvents
                     // The result is reset for every configured property, and the first property
                     // the event does not hold ends the test, so every property must match.
                     match = false;
-                    KeyValuePair<string, string> pair = new KeyValuePair<string, string>(property.Key, property.Value);
                     foreach (KeyValuePair<string, string> p in systemEvent.Properties)
                     {
-                        if (p.Key == pair.Key)
+                        if (p.Key == property.Key)
                         {
                             // This is a substring test, not equality. A configured value of "1"
                             // matches event values "1", "10" or "21".
-                            if (p.Value.Contains(pair.Value))
+                            if (p.Value.Contains(property.Value))
                             {
                                 match = true;
                                 break;
@@ -1579,8 +1578,7 @@ namespace VxEvents
         {
             if (alarm != null)
             {
-                DateTime localEventTime = DateTime.Now;
-                Trace.WriteLineIf(_debugLevel > 0, localEventTime.ToString() + " Alarm " + alarm.Name + " Triggered");
+                Trace.WriteLineIf(_debugLevel > 0, DateTime.Now.ToString() + " Alarm " + alarm.Name + " Triggered");
                 vxSituation enableSit = alarm.GetCurrentSituation();
                 if (enableSit != null)
                 {
@@ -1617,8 +1615,7 @@ namespace VxEvents
         {
             if (alarm != null)
             {
-                DateTime localEventTime = DateTime.Now;
-                Trace.WriteLineIf(_debugLevel > 0, localEventTime.ToString() + " Alarm " + alarm.Name + " Cleared");
+                Trace.WriteLineIf(_debugLevel > 0, DateTime.Now.ToString() + " Alarm " + alarm.Name + " Cleared");
                 vxSituation clearSit = alarm.GetCurrentSituation();
                 if (clearSit != null)
                 {
@@ -1668,8 +1665,7 @@ namespace VxEvents
             }
             newEvent.SituationType = situation.Type;
 
-            DateTime utcEventOrAckTime = DateTime.UtcNow;
-            newEvent.Time = utcEventOrAckTime;
+            newEvent.Time = DateTime.UtcNow;
             List<KeyValuePair<string, string>> eventProperties = new List<KeyValuePair<string, string>>();
             if (situation.properties != null)
             {
@@ -1687,8 +1683,7 @@ namespace VxEvents
                     {
                         value = alarm.Value;
                     }
-                    KeyValuePair<string, string> p = new KeyValuePair<string, string>(key, value);
-                    eventProperties.Add(p);
+                    eventProperties.Add(new KeyValuePair<string, string>(key, value));
                 }
             }
             // Properties are set only when there are any. ForwardEventToVx enumerates Properties
@@ -1736,8 +1731,7 @@ namespace VxEvents
         {
             try
             {
-                DateTime localEventTime = DateTime.Now;
-                Trace.WriteLineIf(_debugLevel > 0, localEventTime.ToString() + " Processing command " + command.Name);
+                Trace.WriteLineIf(_debugLevel > 0, DateTime.Now.ToString() + " Processing command " + command.Name);
                 switch (command.Name.ToLower())
                 {
                     case "setlayout":
@@ -1870,12 +1864,9 @@ namespace VxEvents
                         // for example 30 gives UtcNow minus 30 s. Zero means live video.
                         if(previousSeconds != 0)
                         {
-                            DateTime prevTime = DateTime.UtcNow;
                             // TimeSpan(0,0,s) accepts negative values, so a negative
                             // PreviousSeconds would seek into the future.
-                            TimeSpan diff = new TimeSpan(0, 0, previousSeconds);
-                            prevTime = prevTime - diff;
-                            cell.Time = prevTime;
+                            cell.Time = DateTime.UtcNow - new TimeSpan(0, 0, previousSeconds);
                         }
                         else
                         {
@@ -2262,10 +2253,9 @@ namespace VxEvents
                     if (vxSystem != null)
                     {
                         VxSdkNet.DataSource dataSource = GetCamera(camera);
-                        DateTime now = DateTime.Now;
                         // The bookmark time is stamped at command time in UTC. A missing camera
                         // throws, and the exception is logged.
-                        NewBookmark bookmark = new NewBookmark() { Description = description, Time = now.ToUniversalTime(), DataSourceId = dataSource.Id };
+                        NewBookmark bookmark = new NewBookmark() { Description = description, Time = DateTime.Now.ToUniversalTime(), DataSourceId = dataSource.Id };
                         VxSdkNet.Results.Value result = vxSystem.AddBookmark(bookmark);
                         if (result != VxSdkNet.Results.Value.OK)
                         {
