@@ -1740,7 +1740,7 @@ namespace VxEvents
                         SetLayout(monitorNumber, layout);
                         break;
                     case "displaycamera":
-                        int mNumber = Convert.ToInt32(command.Monitor);
+                        int displayMonitorNumber = Convert.ToInt32(command.Monitor);
                         int cellNumber = Convert.ToInt32(command.Cell);
                         // Configured cell numbers are 1-based and the SDK cell list is 0-based, so
                         // 1 becomes 0. A value of 0 is left at 0, so both "0" and "1" address the
@@ -1755,26 +1755,26 @@ namespace VxEvents
                         {
                             seconds = Convert.ToInt32(command.PreviousSeconds);
                         }
-                        DisplayCameraOnMonitor(cameraNumber, mNumber, cellNumber, seconds);
+                        DisplayCameraOnMonitor(cameraNumber, displayMonitorNumber, cellNumber, seconds);
                         break;
                     case "disconnectcamera":
-                        int monitorNum = Convert.ToInt32(command.Monitor);
-                        int celNumber = Convert.ToInt32(command.Cell);
+                        int disconnectMonitorNumber = Convert.ToInt32(command.Monitor);
+                        int disconnectCellNumber = Convert.ToInt32(command.Cell);
                         // This uses the same 1-based to 0-based cell conversion as displaycamera.
                         // A cell of 0 or 1 both map to the first cell.
-                        if (celNumber > 0)
+                        if (disconnectCellNumber > 0)
                         {
-                            celNumber--;
+                            disconnectCellNumber--;
                         }
-                        Disconnect(monitorNum, celNumber);
+                        Disconnect(disconnectMonitorNumber, disconnectCellNumber);
                         break;
                     case "gotopreset":
-                        int cameraNo = Convert.ToInt32(command.Camera);
-                        SendGotoPreset(cameraNo, command.Preset);
+                        int presetCameraNumber = Convert.ToInt32(command.Camera);
+                        SendGotoPreset(presetCameraNumber, command.Preset);
                         break;
                     case "runpattern":
-                        int cameraN = Convert.ToInt32(command.Camera);
-                        SendGotoPattern(cameraN, command.Pattern);
+                        int patternCameraNumber = Convert.ToInt32(command.Camera);
+                        SendGotoPattern(patternCameraNumber, command.Pattern);
                         break;
                     case "setrelaystate":
                         int relayNumber = Convert.ToInt32(command.Relay);
@@ -1790,18 +1790,18 @@ namespace VxEvents
                         }
                         break;
                     case "bookmark":
-                        int cam = Convert.ToInt32(command.Camera);
+                        int bookmarkCameraNumber = Convert.ToInt32(command.Camera);
                         string desc = command.Description;
                         if(string.IsNullOrEmpty(desc))
                         {
                             desc = "EventMonitor situation: " + vxSit.Type;
                         }
-                        Trace.WriteLineIf(_debugLevel > 0, "BookMark " + cam.ToString() + " Description " + desc);
-                        CreateBookmark(cam, desc);
+                        Trace.WriteLineIf(_debugLevel > 0, "BookMark " + bookmarkCameraNumber.ToString() + " Description " + desc);
+                        CreateBookmark(bookmarkCameraNumber, desc);
                         break;
                     case "savemonitorstate":
-                        int num = Convert.ToInt32(command.Monitor);
-                        Trace.WriteLineIf(_debugLevel > 0, "SaveMonitorState " + num.ToString());
+                        int saveMonitorNumber = Convert.ToInt32(command.Monitor);
+                        Trace.WriteLineIf(_debugLevel > 0, "SaveMonitorState " + saveMonitorNumber.ToString());
                         // monitor datasources are not refreshed so belt & suspenders
                         lock (_vxSystemLock)
                         {
@@ -1811,16 +1811,16 @@ namespace VxEvents
                                 _monitors = vxSystem.Monitors;
                             }
                         }
-                        VxSdkNet.Monitor mon = GetMonitor(num);
+                        VxSdkNet.Monitor mon = GetMonitor(saveMonitorNumber);
                         SaveMonitorState(mon);
                         break;
                     case "restoremonitorstate":
-                        int mNo = Convert.ToInt32(command.Monitor);
-                        Trace.WriteLineIf(_debugLevel > 0, "RestoreMonitorState " + mNo.ToString());
-                        VxSdkNet.Monitor monitor = GetMonitor(mNo);
+                        int restoreMonitorNumber = Convert.ToInt32(command.Monitor);
+                        Trace.WriteLineIf(_debugLevel > 0, "RestoreMonitorState " + restoreMonitorNumber.ToString());
+                        VxSdkNet.Monitor monitor = GetMonitor(restoreMonitorNumber);
                         // The restore is looked up by monitor number inside RestoreMonitorState.
                         // The monitor fetched on the previous line is not used.
-                        RestoreMonitorState(mNo);
+                        RestoreMonitorState(restoreMonitorNumber);
                         break;
                 }
             }
