@@ -119,8 +119,7 @@ namespace VxEventServer.AlarmDrivers
                     {
                         if (!string.IsNullOrEmpty(alarm.RegisterAddress))
                         {
-                            var val = ConvertToInt(alarm.RegisterAddress);
-                            _registerAddresses.Add(val);
+                            _registerAddresses.Add(ConvertToInt(alarm.RegisterAddress));
                         }
                         else
                         {
@@ -129,8 +128,7 @@ namespace VxEventServer.AlarmDrivers
 
                         if (!string.IsNullOrEmpty(alarm.BitMask))
                         {
-                            var val = ConvertToByte(alarm.BitMask);
-                            _bitMasks.Add(val);
+                            _bitMasks.Add(ConvertToByte(alarm.BitMask));
                         }
                         else
                         {

@@ -24,25 +24,21 @@ namespace VxEventServer.AlarmDrivers
 
         public bool GetOutputState(int output, out int state)
         {
-            bool bRet = false;
             state = 0;
 
-            return bRet;
+            return false;
         }
 
         public List<int> GetOutputStates()
         {
-            List<int> outputStatuses = new List<int>();
-
-            return outputStatuses;
+            return new List<int>();
         }
 
         public bool GetInputState(int input, out int state)
         {
-            bool bRet = false;
             state = 0;
 
-            return bRet;
+            return false;
         }
 
         public List<int> GetInputStates()
