@@ -122,7 +122,7 @@ namespace VxEventServer.AlarmDrivers
 
                     var maskIdx = 0;
 
-                    for (var idx = 0; idx < inputReadSize; idx += 6)
+                    for (var idx = 0; idx < inputReadSize; idx += registerOffsetPerInput)
                     {
 
                         int state = 0;
