@@ -232,17 +232,17 @@ namespace VxEventServer.AlarmListeners
                         {
                             var cmdBuffer = new byte[MaxMessageSize];
                             var toClientStream = tcpClient.GetStream();
-                            var _cmdRec = string.Empty;
+                            var cmdRec = string.Empty;
 
                             try
                             {
-                                _cmdRec = ReadData(cmdBuffer, toClientStream);
+                                cmdRec = ReadData(cmdBuffer, toClientStream);
 
-                                Trace.WriteLine("Halo Event: " + _cmdRec);
+                                Trace.WriteLine("Halo Event: " + cmdRec);
 
                                 var haloData = new HaloMessage();
 
-                                var split = _cmdRec.Split('|');
+                                var split = cmdRec.Split('|');
                                 if (split.Length > 1)
                                 {
                                     if (split[0] == "set")
