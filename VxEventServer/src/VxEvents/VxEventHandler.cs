@@ -1051,11 +1051,11 @@ namespace VxEvents
             TimeSpan mSpan = new TimeSpan(0, 0, refreshMonitorInterval);
             TimeSpan dSpan = new TimeSpan(0, 0, refreshDataSourceInterval);
             TimeSpan sSpan = new TimeSpan(0, 0, refreshSitInterval);
-            TimeSpan gSpan = new TimeSpan(0, 0, updateCheckSeconds);
+            TimeSpan updateCheckSpan = new TimeSpan(0, 0, updateCheckSeconds);
             DateTime nextMonitorRefresh = DateTime.Now + mSpan;
             DateTime nextDataSourceRefresh = DateTime.Now + dSpan;
             DateTime nextSitRefresh = DateTime.Now + sSpan;
-            DateTime nextSystemUpdateCheck = DateTime.Now + gSpan;
+            DateTime nextSystemUpdateCheck = DateTime.Now + updateCheckSpan;
             while (!_stopping)
             {
                 // The 100 ms sleep bounds how quickly _stopping is noticed. Intervals are in
@@ -1180,7 +1180,7 @@ namespace VxEvents
                             nextSitRefresh = DateTime.Now;
                         }
                     }
-                    nextSystemUpdateCheck = DateTime.Now + gSpan;
+                    nextSystemUpdateCheck = DateTime.Now + updateCheckSpan;
                 }
             }
         }
