@@ -22,16 +22,16 @@ namespace VxSdkNet
 
         #region Properties
 
-        // DataSourceId 属性
+        // DataSourceId property
         public string DataSourceId { get => dataSourceId; set => dataSourceId = value; }
 
-        // DataStorageId 属性
+        // DataStorageId property
         public string DataStorageId { get => dataStorageId; set => dataStorageId = value; }
 
-        // EndTime 属性
+        // EndTime property
         public DateTime EndTime { get => endTime; set => endTime = value; }
 
-        // StartTime 属性
+        // StartTime property
         public DateTime StartTime { get => startTime; set => startTime = value; }
 
         #endregion

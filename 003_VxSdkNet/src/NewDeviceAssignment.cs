@@ -4,7 +4,7 @@ namespace VxSdkNet
 {
     public class NewDeviceAssignment
     {
-        #region 构造函数
+        #region Constructors
 
         public NewDeviceAssignment()
         {

@@ -25,7 +25,7 @@ namespace VxSdkNet
 
         #endregion
 
-        #region 构造函数
+        #region Constructors
 
         /// <summary>
         /// Id starts null until it is set.
@@ -36,14 +36,14 @@ namespace VxSdkNet
 
         #region Properties
 
-        // 资源 ID 属性
+        // Resource id property
         public string Id
         {
             get => id;
             set => id = value;
         }
 
-        // 资源类型属性
+        // Resource type property
         public ResourceType Type
         {
             get => type;

@@ -14,7 +14,7 @@ namespace VxSdkNet
 
         #endregion
 
-        #region 构造函数
+        #region Constructors
 
         public Retention() { }
 
